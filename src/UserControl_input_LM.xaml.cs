@@ -1,0 +1,81 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace MasterMapper
+{
+    /// <summary>
+    /// Interaktionslogik für UserControl_input_LM.xaml
+    /// </summary>
+    public partial class UserControl_input_LM : UserControl_input_base
+    {
+        private string uEntry;
+
+        // init
+        public UserControl_input_LM() : base() // must be called first
+        {
+            InitializeComponent();
+
+            // init panel with *this* as source
+            theNumber.DataContext = this;
+
+        }
+        public string Entry
+        {
+            get 
+            { 
+                // Null reads as an empty string so the padding in Value_string always has a string
+                // to work on.
+                return uEntry == null ? "" : uEntry;
+            }
+
+            set 
+            {
+                // Raises the change only on a real change, avoiding a binding feedback loop with
+                // SelectedItem.
+                if (uEntry != value)
+                {
+                    uEntry = value;
+                    InvokePropertyChanged("Entry");
+                }
+            }
+        }
+
+        //----------------------------------------------------------------------------------------------
+        // string-value interface
+        //----------------------------------------------------------------------------------------------
+        public override string Value_string
+        {
+            get 
+            {
+                // Pads left with five zeros, appends three, keeps seven chars: Entry "123" gives
+                // "00000123000" and yields "0000012".
+                string value = ("00000" + Entry + "000").Substring(0, 7);
+                // The fallback has six chars while valid results have seven.
+                return dataElement.is_valid(value_type_enum.X2, value) ? value : "000000";
+            }
+            set
+            {
+                if (dataElement.is_valid(value_type_enum.X2, value))
+                {
+                    // Skips the two leading pad chars and matches on the next five against combo
+                    // entries.
+                    string seek = value.Substring(2, 5);
+
+                    // First entry whose text starts with the five chars wins; with no match Entry
+                    // keeps its old value.
+                    foreach (object item in theCombo.Items)
+                    {
+                        if (item.ToString().StartsWith(seek))
+                        {
+                            Entry = item.ToString();
+                            break;
+                        }
+                    }
+
+                }
+            }
+        }
+
+    }  // eof class
+}

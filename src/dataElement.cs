@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Text.RegularExpressions;
+
+namespace MasterMapper
+{
+    /// <summary>
+    /// One typed entry: its raw text and the format shortcut that selects the check in is_valid.
+    /// </summary>
+    public class dataElement
+    {
+        /// <summary>
+        /// Built once in the static constructor and shared by every instance.
+        /// </summary>
+        static Regex regex_AS, regex_N_SP, regex_N_0, regex_A, regex_NCM, regex_SID, regex_N_NV, regex_N_0_000, regex_OtherXIDorSpeciesName, regex_H;
+
+        static dataElement()
+        {
+            regex_AS = new Regex("[a-zA-Z](([/ .,:-]|(?!-[/ ])[()])?[a-zA-Z0-9])*$");
+            regex_N_SP = new Regex("((^((?![GI])[0])?$)||([+-]?((0|[1-9][0-9]*)([.][0-9]+)?|([.][0-9]+))([eE][+-]?[0-9]+)?$))");
+            regex_N_0 = new Regex("^[-+]?({[^,{}]+,}?)?([0-9]*[.])?([0-9](?=[^,}]+,}))*[0-9]+([Ee][+-]?[0-9]+)?({,[^,{}]+})?$");
+            regex_A = new Regex("^.*$");
+            regex_NCM = new Regex("^[+-]?[0-9]+(,[0-9]+)*$");
+            regex_SID = new Regex("^[a-zA-Z]+$");
+            regex_N_NV = new Regex("^(NV)|(((-[0-9])|[0-9])[0-9]*)?$");
+
+            regex_N_0_000 = new Regex(@"^([01][0-9]|2[0-3]):(([0-5][0-9])(:([0-5][0-9])(\.([0-9])+)?)?|24:00(:00(\.0+)?)?)$");
+            regex_OtherXIDorSpeciesName = new Regex(@"^[a-zA-Z]+([ -][a-zA-Z]+)*$");
+
+            // The same group is written twice so that further groups can follow joined by '&'.
+            regex_H = new Regex(@"^\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\)(&\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\))*$");
+
+            // Listing of type labels kept as plain text; validation does not read it.
+            allDataElementTypes = "AS N-F N-f N-sp N-* AS, ([MA1-A2]) N(1..2) yesno N_0.001 N,31d,12m,YYYY N31d,12m,YYYY AS, ([MA1-A2]) N[...] N#_W-W_SID N#_W-W_[XID] N_0{,NV} N,GMT±hh:mm A.. N,ISO 8601 A.. {N,dec_deg}(-N,NV) ([MAs]) {N,dec_deg}({N,NV}){,σ_{N,NV}} {N,NCM}(-N,NV) ([MAs]) {N,NCM}({N,NV}){,σ_{N,NCM}} N,hh:mm:ss.s NCM AS, {dddmm.mmm}(_N,NV),([Gween, Gcyan, Gred, Ggrey, Gyellow, Gsea, Gmauve, Gblue, Gbrown, Gpurple, Gaqua, Gred, Gmaroon, Ggreen, Gteal ])";
+        }
+
+        public string value { get; set; }
+        /// <summary>
+        /// Unparsable text gives zero, which range checks then treat as a real value.
+        /// </summary>
+        public int value_asInt { get { int ret = 0; try { ret = int.Parse(value); } catch (Exception) { } return ret; } }
+
+        public string type_shortcut { get; set; }
+
+        public dataElement(string _value, string _type_shortcut)
+        {
+            value = _value;
+            type_shortcut = _type_shortcut;
+        }
+
+        /// <summary>
+        /// An unknown shortcut is always invalid; several cases accept only fixed words such as
+        /// "unknown".
+        /// </summary>
+        public static bool is_valid(string _shortcut, string txt)
+        {
+            switch (_shortcut)
+            {
+                // Comparisons are exact and case-sensitive.
+                case "N_j": return ((txt == "NV") || (txt == "NaN") || (txt == "unknown") || (txt == "latest known") || (txt == "most recent"));
+                case "SE_Ha": return ((txt == "yes") || (txt == "no"));
+                case "A_1": return regex_AS.IsMatch(txt);
+                case "A_3": return regex_SID.IsMatch(txt);
+                // Matches any single-line text, including an empty one.
+                case "A_11": return regex_A.IsMatch(txt);
+                case "yesno":
+                    {
+                        try
+                        {
+                            int.Parse(txt);
+                            return true;
+                        }
+                        catch (Exception) { return false; }
+                    }
+                case "A_a": return regex_OtherXIDorSpeciesName.IsMatch(txt);
+                case "N_0.00000000000001": return regex_N_0.IsMatch(txt);
+                case "31d,12m,YYYY": return ((txt == "most recent") || (txt == "latest known"));
+
+                case "N,hh:mm": return regex_N_SP.IsMatch(txt);
+                case "N,hh:mm:ss":
+                    {
+                        if ((txt == "latest known") || (txt == "most recent"))
+                            return true;
+                        // The hourly variant is accepted only while the support_FC_6 setting is
+                        // on.
+                        return (txt == "latest known (hourly resolution)") && ParseManagers.support_FC_6;
+                    }
+
+                case "N,GMT±hh:mm": { return (txt == "unknown"); }
+                case "N,ISO 8601": { return ((txt == "unknown") || (txt == "latest known")); }
+
+                case "N,dec_deg":
+                    {
+                        return regex_N_NV.IsMatch(txt);
+                    }
+                // Any non-null text passes, empty included.
+                case "{N,dec_deg}": return txt != null;
+                case "N,NCM": return regex_NCM.IsMatch(txt);
+                case "N,hh:mm:ss.s": return regex_N_0_000.IsMatch(txt);
+
+                case "{dddmm.mmm}(_N,NV)":
+                    {
+                        // An empty entry is accepted; otherwise the text must parse as a number in
+                        // the current culture.
+                        if (txt == "")
+                            return true;
+                        double ret = 0;
+                        try
+                        {
+                            ret = double.Parse(txt);
+                            return true;
+                        }
+                        catch (Exception) { }
+                        return false;
+                    }
+                case "H":
+                    {
+                        List<string> temp1, temp2;
+                        return type_H_extract(txt, out temp1, out temp2);
+                    }
+                case "AS, {dddmm.mmm}(_N,NV)":
+                    {
+                        if (regex_AS.IsMatch(txt))
+                        {
+                            // The code is taken from the third character on, after a two-letter
+                            // prefix, and must exist in the loaded table; text shorter than two
+                            // characters throws here.
+                            string index = txt.Substring(2);
+                            if (ParseManagers.theDatabase.findDescript(index)[0] != "not available")
+                                return true;
+                        }
+                        return false;
+                    }
+                default: break;
+            }
+            return false;
+        }
+
+        public bool is_valid()
+        {
+            return is_valid(type_shortcut, value);
+        }
+
+        public static bool type_H_extract(string txt, out List<string> masks, out List<string> targets)
+        {
+            masks = new List<string>();
+            targets = new List<string>();
+
+
+            // Empty parts between repeated '&' are dropped; text with only separators yields no
+            // parts and counts as valid.
+            var separeted = txt.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries); //in typeH data elements are separeted by '&'
+
+            foreach (var s in separeted)
+            {
+                // Any one bad part rejects the whole text, and the lists keep the parts read
+                // before it.
+                if (!regex_H.IsMatch(s))
+                    return false;
+
+                // Replace returns groups 2 and 7 of the whole match as the mask and target texts.
+                string mask = regex_H.Replace(s, @"$2");
+                masks.Add(mask);
+                string target = regex_H.Replace(s, @"$7");
+
+                if (regex_AS.IsMatch(target) || regex_A.IsMatch(target))
+                {
+                    targets.Add(target);
+                }
+                else
+                    return false;
+            }
+
+            return true;
+        }
+
+
+        public static string allDataElementTypes;
+    }
+}
