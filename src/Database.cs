@@ -38,12 +38,10 @@ namespace MasterMapper
             {
                 string line = reader.ReadLine();
                 line=line.Trim();
-                // Runs for every tag line, so the later specific tag checks also overwrite the
-                // index; it only matters that the value holding the code is current when the
-                // record closes.
-                if (line.StartsWith("<"))
+                // The record's code line; the code is read between the open and close tags.
+                if (line.StartsWith("<VALUE>"))
                 {                
-                    index = line.Substring(7); //skip '<VALUE_'
+                    index = line.Substring(7); //skip '<VALUE>'
                     int len = index.Length;
                     // Cutting a fixed count from each end assumes the open and close tags sit on
                     // one line; a shorter line throws.
@@ -55,32 +53,32 @@ namespace MasterMapper
                     int len = shortcut.Length;
                     shortcut = shortcut.Remove(len - 7);
                 }
-                if (line.StartsWith("<VALUE_DESCR_EN-CH"))
+                if (line.StartsWith("<VALUE_DESCR_EN-CH>"))
                 {
-                    text_dutch = line.Substring(9);
+                    text_dutch = line.Substring(19); //skip '<VALUE_DESCR_EN-CH>'
                     int len = text_dutch.Length;
-                    text_dutch = text_dutch.Remove(len - 10);
+                    text_dutch = text_dutch.Remove(len - 20);
                 }
                 if (line.StartsWith("<VALUE_DESCR_EN-UK"))
                 {
-                    text_eng = line.Substring(11);
+                    text_eng = line.Substring(19); //skip '<VALUE_DESCR_EN-UK>'
                     int len = text_eng.Length;
-                    text_eng = text_eng.Remove(len - 12);
+                    text_eng = text_eng.Remove(len - 20);
                 }
                 if (line.StartsWith("<VALUE_DESCR_LATIN"))
                 {
-                    text_comm = line.Substring(13); //skip '<VALUE_DESCR_'
+                    text_comm = line.Substring(19); //skip '<VALUE_DESCR_LATIN>'
                     int len = text_comm.Length;
-                    text_comm = text_comm.Remove(len - 14);
+                    text_comm = text_comm.Remove(len - 20);
                 }
                 // This tag closes a record, so the description lines for the entry must come
                 // before it in the file.
                 if (line.StartsWith("<VALUE_DESCR_EN-CH_CDATA"))
                 {
 
-                    string index_text = line.Substring(13); //skip '<VALUE_DESCR_'
+                    string index_text = line.Substring(25); //skip '<VALUE_DESCR_EN-CH_CDATA>'
                     int len = index_text.Length;
-                    index_text = index_text.Remove(len - 14);
+                    index_text = index_text.Remove(len - 26);
                     //replace the substitute characters by symbols
                     index_text=index_text.Replace("#128;", "€");
                     index_text=index_text.Replace("#152;", "˜");

@@ -16,6 +16,10 @@ namespace MasterMapper
         private static string pidId_Z = "";
         private static string pvdId_nC = "";
         private static string pvdId_Z = "";
+        private static string application = "";
+        private static string handoff = "";
+        private static string release = "";
+        private static string packageversion = "";
 
 
         /// <summary>
@@ -63,6 +67,22 @@ namespace MasterMapper
                         if (parts[0] == "FIX_PVDID_Z")
                         {
                             pvdId_Z = parts[1];
+                        }
+                        if (parts[0] == "APPLICATION")
+                        {
+                            application = parts[1];
+                        }
+                        if (parts[0] == "HANDOFF")
+                        {
+                            handoff = parts[1];
+                        }
+                        if (parts[0] == "RELEASE")
+                        {
+                            release = parts[1];
+                        }
+                        if (parts[0] == "PACKAGE_VERSION")
+                        {
+                            packageversion = parts[1];
                         }
                     }
                 }
@@ -117,6 +137,26 @@ namespace MasterMapper
         public static string GetPVDID_Z()
         {
             return pvdId_Z;
+        }
+
+        public static string GetApplication()
+        {
+            return application;
+        }
+
+        public static string GetHandoff()
+        {
+            return handoff;
+        }
+
+        public static string GetRelease()
+        {
+            return release;
+        }
+
+        public static string GetPackageversion()
+        {
+            return packageversion;
         }
 
     }

@@ -139,15 +139,15 @@ namespace MasterMapper
                         string line = stream.ReadLine().Trim();
                         if (line.StartsWith(MasterMapper.Constants.PN_ManagerInfoFile_Prefix))
                         {
-                            Regex Nummber_rgx = new Regex(@"NUMBER_PORTS \d+");
-                            Regex LMNummber_rgx = new Regex(@"COMINST_LM \d+");
-                            Regex LMWNummber_rgx = new Regex(@"COMINST_LMW \d+");
-                            Regex AMNummber_rgx = new Regex(@"COMINST_AM \d+");
-                            Regex AMBNummber_rgx = new Regex(@"COMINST_AMB \d+");
-                            Regex InfoFC_rgx = new Regex(@" *SUPPORTED_FC \{[a-zA-Z ,]*\}");
-                            Regex InfoErrorvalue_rgx = new Regex(@" *ERRORVALUE_SUPPORT \{[a-zA-Z0,1]*\}");
-                            Regex InfoBitgroupRead_rgx = new Regex(@" *BITGROUPREAD_SUPPORT \{[a-zA-Z0,1]*\}");
-                            Regex InfoEnumRead_rgx = new Regex(@" *ENUMREAD_SUPPORT \{[a-zA-Z0,1]*\}");
+                            Regex Nummber_rgx = new Regex(@"NUMBER_PORTS (\d+)");
+                            Regex LMNummber_rgx = new Regex(@"COMINST_LM (\d+)");
+                            Regex LMWNummber_rgx = new Regex(@"COMINST_LMW (\d+)");
+                            Regex AMNummber_rgx = new Regex(@"COMINST_AM (\d+)");
+                            Regex AMBNummber_rgx = new Regex(@"COMINST_AMB (\d+)");
+                            Regex InfoFC_rgx = new Regex(@" *SUPPORTED_FC \{([0-9;]*)\}");
+                            Regex InfoErrorvalue_rgx = new Regex(@" *ERRORVALUE_SUPPORT \{([a-zA-Z0,1]*)\}");
+                            Regex InfoBitgroupRead_rgx = new Regex(@" *BITGROUPREAD_SUPPORT \{([a-zA-Z0,1]*)\}");
+                            Regex InfoEnumRead_rgx = new Regex(@" *ENUMREAD_SUPPORT \{([a-zA-Z0,1]*)\}");
 
                             // These lists are recreated for every prefixed line, so only the
                             // numbers from the last such line survive.
@@ -165,28 +165,28 @@ namespace MasterMapper
                                 // COMINST_LMW, and COMINST_AM from matching COMINST_AMB.
                                 if (Nummber_rgx.IsMatch(thisitem))
                                 {
-                                    numberOfPorts = Int32.Parse(Nummber_rgx.Replace(thisitem, ""));
+                                    numberOfPorts = Int32.Parse(Nummber_rgx.Replace(thisitem, "$1"));
                                 }
                                 else if (LMNummber_rgx.IsMatch(thisitem))
                                 {
-                                    LMnumbers.Add(Int32.Parse(LMNummber_rgx.Replace(thisitem, "")));
+                                    LMnumbers.Add(Int32.Parse(LMNummber_rgx.Replace(thisitem, "$1")));
                                 }
                                 else if (LMWNummber_rgx.IsMatch(thisitem))
                                 {
-                                    LMWnumbers.Add(Int32.Parse(LMWNummber_rgx.Replace(thisitem, "")));
+                                    LMWnumbers.Add(Int32.Parse(LMWNummber_rgx.Replace(thisitem, "$1")));
                                 }
                                 else if (AMNummber_rgx.IsMatch(thisitem))
                                 {
-                                    AMnumbers.Add(Int32.Parse(AMNummber_rgx.Replace(thisitem, "")));
+                                    AMnumbers.Add(Int32.Parse(AMNummber_rgx.Replace(thisitem, "$1")));
                                 }
                                 else if (AMBNummber_rgx.IsMatch(thisitem))
                                 {
-                                    AMBnumbers.Add(Int32.Parse(AMBNummber_rgx.Replace(thisitem, "")));
+                                    AMBnumbers.Add(Int32.Parse(AMBNummber_rgx.Replace(thisitem, "$1")));
                                 }
                                 else if (InfoFC_rgx.IsMatch(thisitem))
                                 {
                                     // extract the FC options:
-                                    string parser = InfoFC_rgx.Replace(thisitem, "");
+                                    string parser = InfoFC_rgx.Replace(thisitem, "$1");
                                     string[] FCoptions = parser.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                                     // Once a SUPPORTED_FC item is seen, every code not listed
                                     // becomes false. Without that item, the field defaults stay in
@@ -201,21 +201,21 @@ namespace MasterMapper
                                 {
                                     // The callback fires only when this item is present, and it
                                     // receives the new value.
-                                    support_Errorvalue = (InfoErrorvalue_rgx.Replace(thisitem, "") == "1");
+                                    support_Errorvalue = (InfoErrorvalue_rgx.Replace(thisitem, "$1") == "1");
                                     // callback
                                     if (Callback_Set_support_Errorvalue != null)
                                     { Callback_Set_support_Errorvalue(support_Errorvalue); }
                                 }
                                 else if (InfoBitgroupRead_rgx.IsMatch(thisitem))
                                 {
-                                    support_Bitgroup_read = (InfoBitgroupRead_rgx.Replace(thisitem, "") == "1");
+                                    support_Bitgroup_read = (InfoBitgroupRead_rgx.Replace(thisitem, "$1") == "1");
                                     // callback
                                     if (Callback_Set_support_Bitgroup_read != null)
                                     { Callback_Set_support_Bitgroup_read(support_Bitgroup_read); }
                                 }
                                 else if (InfoEnumRead_rgx.IsMatch(thisitem))
                                 {
-                                    support_Enum_read = (InfoEnumRead_rgx.Replace(thisitem, "") == "1");
+                                    support_Enum_read = (InfoEnumRead_rgx.Replace(thisitem, "$1") == "1");
                                     // callback
                                     if (Callback_Set_support_Enum_read != null)
                                     { Callback_Set_support_Enum_read(support_Enum_read); }

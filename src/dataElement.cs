@@ -14,6 +14,15 @@ namespace MasterMapper
         /// Built once in the static constructor and shared by every instance.
         /// </summary>
         static Regex regex_AS, regex_N_SP, regex_N_0, regex_A, regex_NCM, regex_SID, regex_N_NV, regex_N_0_000, regex_OtherXIDorSpeciesName, regex_H;
+        static Regex regex_index, regex_group_length, regex_factoroffset, regex_bitfield, regex_enum_read, regex_errorvalue;
+
+        // The type shortcuts, one letter each; UserControl_Input shows the input of that letter.
+        public const string DataTypes = "I", Primary_IDField = "i", Foreign_IDField = "W", RealType = "F",
+            AnalogMeasurement = "A", LogicalMeasurement = "L", Bitmask = "B", YesNoDataType = "b", Options = "D",
+            NumberScaling = "G", TimeStamp = "T", Dependencies = "E", Boundary = "f", CyclicOrValueArray = "S",
+            ScalingDataStructure = "P", StatisticalFunctionType = "C", FailsafeOptions = "c", ErrorValue = "e",
+            HiLoBytesRead = "H", EnumRead = "N";
+        public const string tp_indexable = Primary_IDField;
 
         static dataElement()
         {
@@ -27,6 +36,14 @@ namespace MasterMapper
 
             regex_N_0_000 = new Regex(@"^([01][0-9]|2[0-3]):(([0-5][0-9])(:([0-5][0-9])(\.([0-9])+)?)?|24:00(:00(\.0+)?)?)$");
             regex_OtherXIDorSpeciesName = new Regex(@"^[a-zA-Z]+([ -][a-zA-Z]+)*$");
+
+            regex_index = new Regex(@"^\.[0-9]+$");
+            regex_group_length = new Regex(@"^(\+?[0-9]+|NUL\S*)$");
+            regex_factoroffset = new Regex(@"^F-?(.*)O[+-](.*)$");
+            // Sixteen slots, each "_" alone or "_" followed by a five-character code.
+            regex_bitfield = new Regex(@"^(_([^_\s]{5})?){16}$");
+            regex_enum_read = new Regex(@"^(_(-?[0-9]+:[^_\s]{5})?){16}$");
+            regex_errorvalue = new Regex(@"^[0-9]*$");
 
             // The same group is written twice so that further groups can follow joined by '&'.
             regex_H = new Regex(@"^\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\)(&\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\))*$");
@@ -63,7 +80,10 @@ namespace MasterMapper
                 case "A_1": return regex_AS.IsMatch(txt);
                 case "A_3": return regex_SID.IsMatch(txt);
                 // Matches any single-line text, including an empty one.
+                case "S":
+                case "register":
                 case "A_11": return regex_A.IsMatch(txt);
+                case "I":
                 case "yesno":
                     {
                         try
@@ -74,9 +94,11 @@ namespace MasterMapper
                         catch (Exception) { return false; }
                     }
                 case "A_a": return regex_OtherXIDorSpeciesName.IsMatch(txt);
+                case "F":
                 case "N_0.00000000000001": return regex_N_0.IsMatch(txt);
                 case "31d,12m,YYYY": return ((txt == "most recent") || (txt == "latest known"));
 
+                case "P":
                 case "N,hh:mm": return regex_N_SP.IsMatch(txt);
                 case "N,hh:mm:ss":
                     {
@@ -132,6 +154,35 @@ namespace MasterMapper
                         }
                         return false;
                     }
+                case "i":
+                case "W": return regex_index.IsMatch(txt);
+                // A and L: a 7-character code whose characters 3 to 7 name an entry of the list.
+                case "A": return txt.Length == 7 && ManagerValuesEnum.AMInfoFromFILE(txt.Substring(2)).nameForFILE != ManagerValuesEnum.Info_invalid.nameForFILE;
+                case "L": return txt.Length == 7 && ManagerValuesEnum.LMInfoFromFILE(txt.Substring(2)).nameForFILE != ManagerValuesEnum.Info_invalid.nameForFILE;
+                case "B": return regex_bitfield.IsMatch(txt);
+                case "b":
+                case "A/L": return ((txt == "A") || (txt == "L"));
+                case "D": return txt == "---";
+                case "G":
+                case "group_length": return regex_group_length.IsMatch(txt);
+                case "T":
+                case "DataTypes": return ((txt == "8_bit_unsigned") || (txt == "8_bit_signed") || (txt == "16bit_unsigned") || (txt == "16_bit_signed") || (txt == "BYTE"));
+                case "E":
+                case "Endianness": return ((txt == "Big_Endian") || (txt == "Little_Endian"));
+                case "f":
+                    {
+                        // The factor may also be "(none)"; both numbers follow the float rule.
+                        Match parts = regex_factoroffset.Match(txt);
+                        return parts.Success && (parts.Groups[1].Value == "(none)" || is_valid(RealType, parts.Groups[1].Value)) && is_valid(RealType, parts.Groups[2].Value);
+                    }
+                case "C":
+                case "functioncoderead": return ((txt == "03") || (txt == "06"));
+                case "c":
+                case "functioncodewrite": return ((txt == "06") || (txt == "10") || (txt == "0F"));
+                case "e":
+                case "errorvalue": return regex_errorvalue.IsMatch(txt);
+                case "N":
+                case "enum_read": return regex_enum_read.IsMatch(txt);
                 default: break;
             }
             return false;

@@ -272,10 +272,8 @@ namespace MasterMapper {
                     if (commentstarter >= 0) {
                         string fullcomment = line.Substring(commentstarter);
                         if (fullcomment.Length > 1) {
-                            // Dropping one character keeps the second slash, so the stored comment
-                            // starts with "/"; Write prepends "//" again, and a parse-write round
-                            // trip grows the slashes by one each time.
-                            comment = fullcomment.Substring(1);
+                            // Both slashes are dropped; Write prepends "//" again.
+                            comment = fullcomment.Substring(2);
                         }
                     }
                 }

@@ -61,6 +61,7 @@ namespace MasterMapper
             switch (element.type_shortcut)
             {
 
+                case "F":
                 case "N_0.00000000000001":
 
                     double tmp_n = 0.0;
@@ -72,9 +73,11 @@ namespace MasterMapper
 
                     is_invalid = tmp_n < minimum || tmp_n > maximum;
                     break;
+                case "I":
                 case "yesno":
                     is_invalid = element.value_asInt < minimum || element.value_asInt > maximum;
                     break;
+                case "P":
                 case "N,hh:mm":
                     string[] tmp = element.value.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
                     try

@@ -121,13 +121,13 @@ namespace MasterMapper {
             List<string> lines = new List<string>();
 
             lines.Add("[***_GALBETIA_MIB_MAP_FILE_***]" + protocol);
-            lines.Add("[***_GALBETIA_MIB_MAP_FILE_VERSION_" + version);
-            lines.Add("[***_GALBETIA_APPLICATION_=_" + application);
-            lines.Add("[***_GALBETIA_MIB_MAP_FILE_HANDOFF_STRING_=_" + handoff);
-            lines.Add("[***_GALBETIA_VERSION_RELEASE_=_" + release);
-            lines.Add("[***_GALBETIA_COMMENT_=_" + comment);
+            lines.Add("[***_GALBETIA_MIB_MAP_FILE_VERSION_" + version + "_***]");
+            lines.Add("[***_GALBETIA_APPLICATION_=_" + application + "_***]");
+            lines.Add("[***_GALBETIA_MIB_MAP_FILE_HANDOFF_STRING_=_" + handoff + "_***]");
+            lines.Add("[***_GALBETIA_VERSION_RELEASE_=_" + release + "_***]");
+            lines.Add("[***_GALBETIA_COMMENT_=_" + comment + "_***]");
             lines.Add("[***_GALBETIA_MAP_SIZE_=_DEVICE[" + size_DEVICE.ToString() + "]_RATEGROUP[" + size_RATEGROUP.ToString() + "]"
-                                     + "_WRITE[" + size_WRITE.ToString() + "]_READ[" + size_READ.ToString());
+                                     + "_WRITE[" + size_WRITE.ToString() + "]_READ[" + size_READ.ToString() + "]_***]");
             lines.Add("[***_GALBETIA_DOCUMENT_DATA_END_***]");
 
 
