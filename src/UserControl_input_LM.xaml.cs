@@ -48,15 +48,15 @@ namespace MasterMapper
         {
             get 
             {
-                // Pads left with five zeros, appends three, keeps seven chars: Entry "123" gives
-                // "00000123000" and yields "0000012".
-                string value = ("00000" + Entry + "000").Substring(0, 7);
+                // Pads left with two zeros, as the AM input does, so the code stands at characters
+                // 3 to 7: Entry "12345 text" yields "0012345".
+                string value = ("00" + Entry + "00000").Substring(0, 7);
                 // The fallback has six chars while valid results have seven.
-                return dataElement.is_valid(value_type_enum.X2, value) ? value : "000000";
+                return dataElement.is_valid(dataElement.LogicalMeasurement, value) ? value : "000000";
             }
             set
             {
-                if (dataElement.is_valid(value_type_enum.X2, value))
+                if (dataElement.is_valid(dataElement.LogicalMeasurement, value))
                 {
                     // Skips the two leading pad chars and matches on the next five against combo
                     // entries.

@@ -59,10 +59,10 @@ namespace MasterMapper
 			// entry.
 			switch (currentIndex)
 				{
-				case 0:	Value_string = "8 bit unsigned";	break;
-				case 1:	Value_string = "8 bit signed";		break;
-				case 2:	Value_string = "16bit unsigned";	break;
-				case 3:	Value_string = "16 bit signed";		break;
+				case 0:	Value_string = "8_bit_unsigned";	break;
+				case 1:	Value_string = "8_bit_signed";		break;
+				case 2:	Value_string = "16bit_unsigned";	break;
+				case 3:	Value_string = "16_bit_signed";		break;
 				case 4:	Value_string = "BYTE";				break;
 				}
 

@@ -22,10 +22,10 @@ namespace MasterMapper
 
         public override string Value_string
         {
-            // Invalid input falls back to "Little Endian"; the flag is derived from the stored
+            // Invalid input falls back to "Little_Endian"; the flag is derived from the stored
             // text, so the next click toggles from the value shown.
-            set { theValue = dataElement.is_valid("Endianness", value) ? value : "Little Endian"; is_big_endian = theValue == "Big Endian"; theNumber.Content = value; }
-            get { return dataElement.is_valid("Endianness", theValue) ? theValue : "Little Endian"; }
+            set { theValue = dataElement.is_valid("Endianness", value) ? value : "Little_Endian"; is_big_endian = theValue == "Big_Endian"; theNumber.Content = value; }
+            get { return dataElement.is_valid("Endianness", theValue) ? theValue : "Little_Endian"; }
         }
 
         private void OnClick(object sender, MouseButtonEventArgs e)
@@ -33,7 +33,7 @@ namespace MasterMapper
             // Flipping the flag and then writing through Value_string keeps validation and the
             // label update in one place.
             is_big_endian = !is_big_endian;
-            Value_string = is_big_endian ? "Big Endian" : "Little Endian";
+            Value_string = is_big_endian ? "Big_Endian" : "Little_Endian";
         }
     }
 }

@@ -28,7 +28,7 @@ namespace MasterMapper
         {
             set
             {
-                Regex regex = new Regex(@"^F(.*)O(.*)$");
+                Regex regex = new Regex(@"^F(-?)(.*)O([+-]?)(.*)$");
 
                 if (regex.IsMatch(value))
                 {
@@ -50,11 +50,11 @@ namespace MasterMapper
             get
             {
                 // The output starts with "F". A "+" factor sign is left out, but the offset sign
-                // is always written: factor 2 with offset -5 gives "F2-5".
+                // is always written after "O": factor 2 with offset -5 gives "F2O-5".
                 string s = $"F";
                 if (Factor_sign == "-") s += $"{Factor_sign}"; 
                 s += $"{Factor}";
-                s += $"{Offset_sign}";
+                s += $"O{Offset_sign}";
                 s += $"{Offset}";
                 return s;
             }
@@ -65,13 +65,13 @@ namespace MasterMapper
             // The change notification refreshes the bound label. The getter returns "(none)"
             // whenever the stored text fails validation.
             set { sf_factor = value; InvokePropertyChanged("Factor"); }
-            get { return dataElement.is_valid("Endianness", sf_factor) ? sf_factor : "(none)"; }
+            get { return dataElement.is_valid(dataElement.RealType, sf_factor) ? sf_factor : "(none)"; }
         }
 
         public string Offset
         {
             set { sf_offset = value; InvokePropertyChanged("Offset"); }
-            get { return dataElement.is_valid("Endianness", sf_offset) ? sf_offset: "0"; }
+            get { return dataElement.is_valid(dataElement.RealType, sf_offset) ? sf_offset: "0"; }
         }
 
         private string sf_factor_sign;

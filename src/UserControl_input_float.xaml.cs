@@ -24,9 +24,9 @@ namespace MasterMapper
         {
             set
             {
-                // The first character goes to the sign slot and the rest to the number, so a match
-                // needs at least two characters. For example, "-7" gives sign "-" and number "7".
-                Regex regex = new Regex("^(.)(.+)$");
+                // An optional leading sign goes to the sign slot and the rest to the number. For
+                // example, "-7" gives sign "-" and number "7", "12" gives sign "+" and number "12".
+                Regex regex = new Regex("^([-+]?)(.+)$");
 
                 if (regex.IsMatch(value))
                 {
@@ -54,7 +54,7 @@ namespace MasterMapper
         {
             set { sf_inputfield = value; InvokePropertyChanged("Inputfield"); }
             // Stored text that fails validation is shown and saved as "0".
-            get { return dataElement.is_valid("Endianness", sf_inputfield) ? sf_inputfield : "0"; }
+            get { return dataElement.is_valid(dataElement.RealType, sf_inputfield) ? sf_inputfield : "0"; }
         }
 
         private string sf_inputfield_sign;
