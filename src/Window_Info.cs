@@ -9,7 +9,7 @@ namespace MasterMapper
     /// <summary>
     /// Interaction logic for Window_Info.xaml
     /// </summary>
-    public partial class Window_Info : Window
+    public partial class Window_Info : Window, INotifyPropertyChanged
     {
         /// <summary>
         /// Binding to itself lets the XAML read Version, Handoff and the licence properties
@@ -45,9 +45,7 @@ namespace MasterMapper
         }
 
         /// <summary>
-        /// Derived from IsLicensed with no backing field of its own. IsLicensed raises no
-        /// notification for this name, so a binding to it does not refresh when IsLicensed changes
-        /// after the window is shown.
+        /// Derived from IsLicensed with no backing field of its own; IsLicensed raises its change.
         /// </summary>
         public String Licensingstatus
         {
@@ -68,6 +66,7 @@ namespace MasterMapper
             {
                 isLicensed = value;
                 Notify("IsLicensed");
+                Notify("Licensingstatus");
             }
         }
 
