@@ -288,14 +288,14 @@ namespace MasterMapper
             // dictionary or the lookup throws KeyNotFoundException.
             this.ErrorList = datarow.CheckValidity(out errorlist);
             // Comment and Errorvalue get no flag, so they are never marked as invalid.
-            this.input_Ratenumber.Set_IsOK(errorlist["input_Ratenumber"]);
-            this.input_Devicenumber.Set_IsOK(errorlist["input_Devicenumber"]);
-            this.input_Modbusaddress.Set_IsOK(errorlist["input_Modbusaddress"]);
-            this.input_Datatype.Set_IsOK(errorlist["input_Datatype"]);
-            this.input_Endianness.Set_IsOK(errorlist["input_Endianness"]);
-            this.input_FunctionCode.Set_IsOK(errorlist["input_FunctionCode"]);
-            this.input_FactorOffset.Set_IsOK(errorlist["input_FactorOffset"]);
-            this.input_Target.Set_IsOK(errorlist["input_Target"]);
+            this.input_Ratenumber.Set_IsOK(errorlist["Ratenummer"]);
+            this.input_Devicenumber.Set_IsOK(errorlist["Devicenummer"]);
+            this.input_Modbusaddress.Set_IsOK(errorlist["Modbus Addresse"]);
+            this.input_Datatype.Set_IsOK(errorlist["Datentype"]);
+            this.input_Endianness.Set_IsOK(errorlist["Endianness"]);
+            this.input_FunctionCode.Set_IsOK(errorlist["Funktionscode"]);
+            this.input_FactorOffset.Set_IsOK(errorlist["Factoroffset"]);
+            this.input_Target.Set_IsOK(errorlist["Target"]);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Shapes;
 using Microsoft.Win32;
+using License = Encryption.License;
 
 namespace MasterMapper {
 	// *************************************************************************************
@@ -149,13 +150,12 @@ namespace MasterMapper {
 			// Associate the number from the group with its rate.
 			Dictionary<int, double> ratelist = new Dictionary<int, double>();
 			foreach (data_RATEGROUP lGrp in listRATEGROUP.Items) {
-				// "#" rates are parsed with the current culture and "s" rates with the invariant
-				// culture, so a decimal separator in "#" values depends on the machine settings. A
-				// value that does not parse throws FormatException.
+				// Integer ("I") rates are parsed with the current culture and float ("F") rates with
+				// the invariant culture. A value that does not parse throws FormatException.
 				switch (lGrp.Rate.type_shortcut) {
-					case "#":
+					case "I":
 						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value); break;
-					case "s":
+					case "F":
 						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value, System.Globalization.CultureInfo.InvariantCulture); break;
 					case "NUL":
 						ratelist[lGrp.Number.value_asInt] = cannotInterpreted; break;
@@ -256,7 +256,7 @@ namespace MasterMapper {
 				string S = "";
 				// The package is copied into the temp work folder. A non-empty return string is an
 				// error message and aborts the selection before any manager is initialised.
-				S = PackageManager.copyIfNeeded(pPathMasterMapper, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MasterMapper"), true);
+				S = ManagerArchive.Extract(pPathMasterMapper, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MasterMapper"), true);
 				if (S != "") {
 					MessageBox.Show(S, "Warning", MessageBoxButton.OK);
 					return;
@@ -612,7 +612,7 @@ namespace MasterMapper {
 			// A List<string> from these lists is not forwarded, and only single items go to the
 			// editor.
 			if (!(data is List<string>)) {
-				inputDEVICE.Init_Manager(data);
+				inputDEVICE.Set(data);
 			}
 			return 0;
 		}
@@ -622,7 +622,7 @@ namespace MasterMapper {
 		// edit in rate group editor
 		public int Action_from_RATEGROUP_list(dynamic data) {
 			if (!(data is List<string>)) {
-				inputRATEGROUP.Init_Manager(data);
+				inputRATEGROUP.Set(data);
 			}
 			return 0;
 		}
@@ -634,9 +634,9 @@ namespace MasterMapper {
 			// A List<string> is an import and goes back into the list. Anything else is an item to
 			// edit.
 			if (data is List<string>) {
-				listWRITE.Init_Manager((List<string>)data);
+				listWRITE.updateErrorlist((List<string>)data);
 			} else {
-				inputWRITE.Init_Manager(data);
+				inputWRITE.Set(data);
 			}
 			return 0;
 		}
@@ -644,9 +644,9 @@ namespace MasterMapper {
 		// import to message editor (and edit also)
 		public int Action_from_READ_list(dynamic data) {
 			if (data is List<string>) {
-				listREAD.Init_Manager((List<string>)data);
+				listREAD.updateErrorlist((List<string>)data);
 			} else {
-				inputREAD.Init_Manager(data);
+				inputREAD.Set(data);
 			}
 			return 0;
 		}
@@ -757,10 +757,10 @@ namespace MasterMapper {
 				NotifyPropertyChanged("MapFileName");
 			}
 		}
-		public string Handoff => PackageManager.GetHandoff();
-		public string Application => PackageManager.GetApplication();
-		public string Packageversion => PackageManager.GetPackageversion();
-		public string Release => PackageManager.GetRelease();
+		public string Handoff => ManagerArchive.GetHandoff();
+		public string Application => ManagerArchive.GetApplication();
+		public string Packageversion => ManagerArchive.GetPackageversion();
+		public string Release => ManagerArchive.GetRelease();
 		public bool PackageIsSet {
 			get {
 				return m_PackageIsSet;

@@ -8,7 +8,7 @@ namespace MasterMapper
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         public void InitializeComponent()
         {
-            this.StartupUri = new System.Uri("main.xaml", System.UriKind.Relative);
+            this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
         }
 
         [System.STAThreadAttribute()]

@@ -16,7 +16,7 @@ namespace MasterMapper
 
 		public Func<EditbuttonActions,int> callback;
 
-		public static readonly DependencyProperty Selectors_Property = DependencyProperty.Register( "", typeof( string ), typeof( UserControl_Editbuttons ) );
+		public static readonly DependencyProperty Selectors_Property = DependencyProperty.Register( "Selectors", typeof( string ), typeof( UserControl_Editbuttons ) );
 
 		#endregion
 

@@ -81,12 +81,12 @@ namespace MasterMapper
 			// input. Every key read below must be present in the dictionary, or the lookup throws.
 			ErrorList = dataset.CheckValidity( out element_properties );
 
-			input_Enable.Set_IsOK(	element_properties["Enable"] );
-			input_Connected.Set_IsOK(	element_properties["Connected"] );
-			input_Timeout.Set_IsOK(	element_properties["Timeout"] );
-			input_ModbusID.Set_IsOK(	element_properties["ModbusID"] );
-			input_IP.Set_IsOK(	element_properties["IP"] );
-			input_Port.Set_IsOK(	element_properties["Port"] );
+			input_Enable.Set_IsOK(	element_properties["Device Enable"] );
+			input_Connected.Set_IsOK(	element_properties["Device Connected"] );
+			input_Timeout.Set_IsOK(	element_properties["Device Timeout"] );
+			input_ModbusID.Set_IsOK(	element_properties["Device Modbus ID"] );
+			input_IP.Set_IsOK(	element_properties["Device IP address"] );
+			input_Port.Set_IsOK(	element_properties["Device Port"] );
 			}
 
 

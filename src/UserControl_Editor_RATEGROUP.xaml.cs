@@ -49,8 +49,8 @@ namespace MasterMapper
             // field name.
             ErrorList = rg.CheckValidity(out check);
 
-            // Throws KeyNotFoundException if check has no "Rate" entry.
-            input_Rate.Set_IsOK(check["Rate"]);
+            // Throws KeyNotFoundException if check has no "Rate_group Rate" entry.
+            input_Rate.Set_IsOK(check["Rate_group Rate"]);
         }
         //----------------------------------------------------------------------------------------------
         // get DataSet content out of to this control

@@ -53,10 +53,10 @@ namespace MasterMapper
 			if ( action == EditbuttonActions.ACTION_check )
 			{
 				Dictionary<string,bool> d;
-				// Resolved at run time: Get() must return an object with a Check(out
+				// Resolved at run time: Get() must return an object with a CheckValidity(out
 				// Dictionary<string,bool>) method whose result fits List<string>. The base Get()
 				// returns null, so this needs an override. The dictionary is discarded.
-				this.ErrorList = ( ( dynamic ) Get ( ) ).Check ( out d );
+				this.ErrorList = ( ( dynamic ) Get ( ) ).CheckValidity ( out d );
 			}
 			else
 			{

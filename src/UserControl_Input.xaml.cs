@@ -17,6 +17,7 @@ namespace MasterMapper
         public UserControl_Input()
         {
             InitializeComponent();
+            theSelector.Clicked = SelectorClicked;
             // The panel is its own DataContext so the XAML Visibility bindings resolve to the
             // properties below. A parent that overrides DataContext on this element breaks those
             // bindings.

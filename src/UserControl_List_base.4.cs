@@ -94,6 +94,18 @@ namespace MasterMapper
             }
         }
 
+        /// <summary>
+        /// The key format and separator of sort_list and the marker words of _isNotWord.
+        /// </summary>
+        private static class _cst
+        {
+            public const string _format = "D6";
+            public const string _separator = "|";
+            public const string BODY_ = "BODY_";
+            public const string HEAD_ = "HEAD_";
+            public const string _Table = "_Table";
+        }
+
         private bool _isNotWord(String _datatype)
         {
             return _datatype == _cst.BODY_ || _datatype == _cst.HEAD_ || _datatype == _cst._Table;

@@ -40,9 +40,9 @@ namespace MasterMapper
                     // enum_defaults is overwritten by each item, so only the last item's value
                     // remains when the loop ends.
                     List<string> itemErrors = item.CheckValidity( out enum_defaults );
-                    // This is the only place valid is set to true. Every later step can only clear
+                    // This is the only place IsOK is set to true. Every later step can only clear
                     // it, so an item keeps its own result unless a group rule fails.
-                    item.valid = ( itemErrors.Count == 0 );
+                    item.IsOK = ( itemErrors.Count == 0 );
                 }
 
                 if ( simple_duplicates )
@@ -62,7 +62,7 @@ namespace MasterMapper
                         int id = item.id.Value;
                         int source_k = item.source_k.Value;
                         int concentration = item.concentration.Value;
-                        int[] mink_maxk = GetRange( item );
+                        int[] mink_maxk = _minmax( item );
                         string b = item.bond_length.Text;
 
                         // "[Items]:" means outside a group and "[Item]:" means inside one that a
@@ -74,7 +74,7 @@ namespace MasterMapper
                                 // A numbered split row is only allowed inside a group.
                                 if ( b.StartsWith( "#" ) )
                                 {
-                                    item.valid = false;
+                                    item.IsOK = false;
                                     returnStrings.Add( "-> k2_splits out of sequence for id " + id.ToString() );
                                 }
                                 else if ( b == "[/Items]" )
@@ -88,13 +88,13 @@ namespace MasterMapper
                                             skip_range = true;
                                     }
                                     if ( !skip_range )
-                                        AddRange( dict_k2 , mink_maxk , id );
+                                        AddToGroup( dict_k2 , mink_maxk , id );
 
                                     if ( concentration == 5 || concentration == 6 )
                                     {
                                         if ( IsMissing( item.max_source_k.Text ) )
                                         {
-                                            item.valid = false;
+                                            item.IsOK = false;
                                             returnStrings.Add( "-> max_source_k missing for id " + id.ToString() );
                                         }
                                     }
@@ -106,10 +106,10 @@ namespace MasterMapper
                                     c = 0;
                                     group_id = id;
                                     group_source_k = source_k;
-                                    AddRange( dict_k2 , mink_maxk , id );
+                                    AddToGroup( dict_k2 , mink_maxk , id );
                                     if ( concentration == 5 || concentration == 6 )
                                     {
-                                        item.valid = false;
+                                        item.IsOK = false;
                                         returnStrings.Add( "-> max_source_k missing for id " + id.ToString() );
                                     }
                                     state = "[Item]:";
@@ -125,7 +125,7 @@ namespace MasterMapper
                                     // expected for every row after it.
                                     if ( b != ( "#" + c.ToString() ) )
                                     {
-                                        item.valid = false;
+                                        item.IsOK = false;
                                         returnStrings.Add( "-> k2_splits out of sequence for id " + id.ToString() );
                                     }
 
@@ -134,12 +134,12 @@ namespace MasterMapper
                                     // row.
                                     if ( source_k != group_source_k )
                                     {
-                                        item.valid = false;
+                                        item.IsOK = false;
                                         returnStrings.Add( "-> k2_splits start " + source_k.ToString() + " not equal to source_k " + group_source_k.ToString() );
                                     }
                                     else if ( id != group_id )
                                     {
-                                        item.valid = false;
+                                        item.IsOK = false;
                                         returnStrings.Add( "-> k2_splits id " + id.ToString() + " not equal to " + group_id.ToString() );
                                     }
                                     else
@@ -163,7 +163,7 @@ namespace MasterMapper
                                         }
                                         if ( check_overlap && RangesOverlap( last , mink_maxk ) ) // check for k2 overlap
                                         {
-                                            item.valid = false;
+                                            item.IsOK = false;
                                             returnStrings.Add
                                             (
                                                 "-> [" + last[ 0 ].ToString() + "," + last[ 1 ].ToString() + " vs " + mink_maxk[ 0 ].ToString() + "," + mink_maxk[ 1 ].ToString() + "]"
@@ -181,7 +181,7 @@ namespace MasterMapper
 
                                         if ( ( last[ 1 ] - last[ 0 ] ) > 119 )
                                         {
-                                            item.valid = false;
+                                            item.IsOK = false;
                                             returnStrings.Add( "-> range [" + last[ 0 ].ToString() + "," + last[ 1 ].ToString() + "] > 119" );
                                         }
                                         dict_k2[ id ][ dict_k2[ id ].Count() - 1 ] = last;
@@ -189,14 +189,14 @@ namespace MasterMapper
                                 }
                                 else if ( c != expected_count - 1 )
                                 {
-                                    item.valid = false;
+                                    item.IsOK = false;
                                     returnStrings.Add( "-> k2_splits count mismatch for id " + id.ToString() );
                                 }
                                 else if ( b == "[/Items]" )			// ends the group
                                 {
                                     // The closing row's range is stored as a separate entry. It is
                                     // checked only by the pairwise pass at the end.
-                                    AddRange( dict_k2 , mink_maxk , id );
+                                    AddToGroup( dict_k2 , mink_maxk , id );
                                     state = "[Items]:";
                                 }
                                 else
@@ -207,7 +207,7 @@ namespace MasterMapper
                                     c = 0;
                                     group_id = id;
                                     group_source_k = source_k;
-                                    AddRange( dict_k2 , mink_maxk , id );
+                                    AddToGroup( dict_k2 , mink_maxk , id );
                                 }
                                 break;
                         }
@@ -239,6 +239,11 @@ namespace MasterMapper
             }
             // When there are no items, the result is an empty list.
             return returnStrings;
+        }
+
+        private static bool IsMissing( string text )
+        {
+            return string.IsNullOrEmpty( text );
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -25,7 +26,6 @@ namespace MasterMapper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UserControl_List_base()
         {
-            this.InitializeComponent();
         }
         private List<object> _items;
         public List<object> Items
@@ -42,7 +42,7 @@ namespace MasterMapper
                 Redraw();
             }
         }
-        public event PropertyChangedEventHandler PropertyChanged;
+        private PropertyChangedEventHandler p;
 
         int _selectedIndex
         {
@@ -53,6 +53,85 @@ namespace MasterMapper
             set
             {
                 _theView.SelectedIndex = value;
+            }
+        }
+
+        public int GetSelectedIndex()
+        {
+            return _selectedIndex;
+        }
+
+        /// <summary>
+        /// Selects the entry at index and brings it into view; an index below 0 selects the first.
+        /// </summary>
+        public void GoToAndSelectItemInView(int index)
+        {
+            index = index < 0 ? 0 : index;
+            if (index < _theView.Items.Count)
+            {
+                _selectedIndex = index;
+                _theView.ScrollIntoView(_theView.Items[index]);
+            }
+        }
+
+        // Groups (WRITE and READ): a head entry whose Grouplength is the count N, followed by its
+        // N-1 members whose Grouplength starts with "NUL"; an entry on its own has Grouplength 1.
+
+        /// <summary>
+        /// Links the selected entries, which must follow each other and share device and rate, into
+        /// one group. Returns the first index, or -1 when nothing was linked.
+        /// </summary>
+        public int LinkIntItemsInList(System.Collections.IList selected)
+        {
+            List<int> indices = selected.Cast<object>().Select(item => Items.IndexOf(item)).OrderBy(index => index).ToList();
+            if (indices.Count < 2 || indices.Last() - indices.First() != indices.Count - 1)
+                return -1;
+            dynamic first = Items[indices[0]];
+            foreach (dynamic entry in indices.Select(index => Items[index]))
+            {
+                if (entry.Devicenumber.value != first.Devicenumber.value || entry.Ratenumber.value != first.Ratenumber.value)
+                    return -1;
+            }
+            indices.ForEach(UnlinkOneObjectInList);
+            foreach (int index in indices)
+            {
+                ((dynamic)Items[index]).Grouplength = new dataElement(index == indices[0] ? indices.Count.ToString() : Constants.false_identifier_Grouplength, Constants.type_number);
+            }
+            return indices[0];
+        }
+
+        /// <summary>
+        /// Returns the group of the entry at index to entries on their own.
+        /// </summary>
+        public void UnlinkOneObjectInList(int index)
+        {
+            if (index < 0)
+                return;
+            int head = index;
+            while (head > 0 && ((dynamic)Items[head]).Grouplength.value.StartsWith(Constants.false_identifier_Grouplength))
+                head--;
+            int end = head + 1;
+            while (end < Items.Count && ((dynamic)Items[end]).Grouplength.value.StartsWith(Constants.false_identifier_Grouplength))
+                end++;
+            for (int i = head; i < end; i++)
+            {
+                ((dynamic)Items[i]).Grouplength = new dataElement("1", Constants.type_number);
+            }
+        }
+
+        public void UnlinkAllObjectsInList()
+        {
+            foreach (dynamic entry in Items)
+            {
+                entry.Grouplength = new dataElement("1", Constants.type_number);
+            }
+        }
+
+        public void UnlinkAllSelectedObjectsInList()
+        {
+            foreach (object item in _theView.SelectedItems)
+            {
+                UnlinkOneObjectInList(Items.IndexOf(item));
             }
         }
 
@@ -67,9 +146,9 @@ namespace MasterMapper
                 int indx = 1;
                 foreach (var item in Items)
                 {
-                    // Every item must expose Data.positionNumber at runtime, or this throws.
+                    // Every item must expose Number at runtime, or this throws.
                     dynamic entry = item;
-                    entry.Data.positionNumber = (indx++).ToString();
+                    entry.Number.value = (indx++).ToString();
                 }
             }
             List<string> invalidEntries = this.CheckValidity();

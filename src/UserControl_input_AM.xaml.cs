@@ -43,12 +43,12 @@ namespace MasterMapper
 				// "0012300"; an empty Entry gives "0000".
 				string padded = "00" + this.Entry + "00";
 				string v1 = padded.Length < 7 ? padded : padded.Substring ( 0,7 );
-				return LICENSEMANAGEMENT.dataElement.is_valid ( MELRODORSTATICS.Key_AMMC_FORMAT,v1 ) == false ? "" : v1;
+				return dataElement.is_valid ( dataElement.AnalogMeasurement,v1 ) == false ? "" : v1;
 			}
 
 			set
 			{
-				if ( LICENSEMANAGEMENT.dataElement.is_valid ( MELRODORSTATICS.Key_AMMC_FORMAT,value ) )
+				if ( dataElement.is_valid ( dataElement.AnalogMeasurement,value ) )
 				{
 					// Takes the five characters after the two-character prefix; the first list
 					// item starting with them becomes Entry. With no match, Entry keeps its old

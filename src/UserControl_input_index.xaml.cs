@@ -12,7 +12,6 @@ namespace MasterMapper {
 
         public UserControl_input_index() {
 
-            UIManager.DisableMenuBar();
             InitializeComponent();
             theIndex.DataContext = this;
 
@@ -60,9 +59,8 @@ namespace MasterMapper {
 
             set {
                 if (dataElement.is_valid(dataElement.tp_indexable, value)) {
-                    // Drops the first two characters of a valid value, so the value is expected to
-                    // carry a two-character prefix.
-                    index = value.Substring(2);
+                    // Drops the leading "." that the getter adds.
+                    index = value.Substring(1);
                 }
             }
 

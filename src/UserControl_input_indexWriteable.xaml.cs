@@ -11,7 +11,6 @@ namespace MasterMapper {
          
         public UserControl_input_indexWriteable() {
            
-            UIManager.DisableMenuBar();
             InitializeComponent();
             theNumber.DataContext = this;
         }
@@ -64,9 +63,9 @@ namespace MasterMapper {
                
                 if (dataElement.is_valid(dataElement.tp_indexable, value)) {
                   
-                  // Strips a two-character prefix to match a combo item of the form index followed
-                  // by five spaces.
-                  string ind = value.Substring(2);
+                  // Strips the leading "." to match a combo item of the form index followed by
+                  // five spaces.
+                  string ind = value.Substring(1);
                   foreach (Object item in theCombo.Items) {
                       // Takes the first matching item; if none matches, Entry is left unchanged.
                       if (item.ToString().StartsWith(ind+"     ")) {

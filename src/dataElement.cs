@@ -48,8 +48,10 @@ namespace MasterMapper
             // The same group is written twice so that further groups can follow joined by '&'.
             regex_H = new Regex(@"^\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\)(&\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\))*$");
 
-            // Listing of type labels kept as plain text; validation does not read it.
-            allDataElementTypes = "AS N-F N-f N-sp N-* AS, ([MA1-A2]) N(1..2) yesno N_0.001 N,31d,12m,YYYY N31d,12m,YYYY AS, ([MA1-A2]) N[...] N#_W-W_SID N#_W-W_[XID] N_0{,NV} N,GMT±hh:mm A.. N,ISO 8601 A.. {N,dec_deg}(-N,NV) ([MAs]) {N,dec_deg}({N,NV}){,σ_{N,NV}} {N,NCM}(-N,NV) ([MAs]) {N,NCM}({N,NV}){,σ_{N,NCM}} N,hh:mm:ss.s NCM AS, {dddmm.mmm}(_N,NV),([Gween, Gcyan, Gred, Ggrey, Gyellow, Gsea, Gmauve, Gblue, Gbrown, Gpurple, Gaqua, Gred, Gmaroon, Ggreen, Gteal ])";
+            // The letters of all type shortcuts: a type selector shows each kind whose letter it
+            // holds.
+            allDataElementTypes = DataTypes + Primary_IDField + Foreign_IDField + RealType + AnalogMeasurement + LogicalMeasurement + Bitmask + YesNoDataType + Options + NumberScaling
+                + TimeStamp + Dependencies + Boundary + CyclicOrValueArray + ScalingDataStructure + StatisticalFunctionType + FailsafeOptions + ErrorValue + HiLoBytesRead + EnumRead;
         }
 
         public string value { get; set; }
@@ -191,6 +193,11 @@ namespace MasterMapper
         public bool is_valid()
         {
             return is_valid(type_shortcut, value);
+        }
+
+        public override string ToString()
+        {
+            return value;
         }
 
         public static bool type_H_extract(string txt, out List<string> masks, out List<string> targets)

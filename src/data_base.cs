@@ -27,6 +27,12 @@ namespace MasterMapper
             return "";
         }
 
+        // A list row shows the entry's map file line.
+        public override string ToString()
+        {
+            return Write();
+        }
+
         public virtual List<string> CheckValidity(out Dictionary<string, bool> validity)
         {
             validity = null;
