@@ -63,12 +63,12 @@ namespace MasterMapper {
                
                 if (dataElement.is_valid(dataElement.tp_indexable, value)) {
                   
-                  // Strips the leading "." to match a combo item of the form index followed by
-                  // five spaces.
+                  // Strips the leading "." to match a combo item of the form index followed by a
+                  // space, as ParseManagers.Indices_M_W_withText gives ("index : text").
                   string ind = value.Substring(1);
                   foreach (Object item in theCombo.Items) {
                       // Takes the first matching item; if none matches, Entry is left unchanged.
-                      if (item.ToString().StartsWith(ind+"     ")) {
+                      if (item.ToString().StartsWith(ind+" ")) {
                           Entry = item.ToString();
                           break;
                       }
