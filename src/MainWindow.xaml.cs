@@ -239,7 +239,7 @@ namespace MasterMapper {
 			if (pPathMasterMapper == "") {
 
 				OpenFileDialog m_browse_dialog = new OpenFileDialog() {
-					Filter = "EXCEL (*.xls)|*.xls",
+					Filter = "Package (*.zip)|*.zip",
 					FilterIndex = 1,
 					RestoreDirectory = true
 				};
