@@ -71,19 +71,16 @@ namespace MasterMapper.Tests
 
             Fileparser.write(file, header, device, rate, write, read);
             string[] lines = File.ReadAllLines(file);
-            // CRC-16 (0xA001, reflected, from 0) of the lines before the CRC line
-            int crc = 0;
-            foreach (byte b in System.Text.Encoding.UTF8.GetBytes(string.Concat(lines.Take(lines.Length - 1))))
-            {
-                crc ^= b;
-                for (int bit = 0; bit < 8; bit++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1;
-            }
-            Assert.Equal("CRC " + crc, lines.Last());
             using (StreamWriter nowhere = new StreamWriter(Stream.Null))
             {
                 int check = 0;
                 Fileparser.writeline_withChecksum(nowhere, ref check, "123456789");
                 Assert.Equal(0xBB3D, check);    // the CRC-16/ARC check value
+                // the CRC line carries the checksum of every line before it, in order
+                int crc = 0;
+                foreach (string line in lines.Take(lines.Length - 1))
+                    Fileparser.writeline_withChecksum(nowhere, ref crc, line);
+                Assert.Equal("CRC " + crc, lines.Last());
             }
         }
 
