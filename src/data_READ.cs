@@ -294,9 +294,10 @@ namespace MasterMapper {
         public override string Write() {
             string write = Constants.identifier_READ + " " + Grouplength.value + Constants.spacer + Ratenumber.value + Constants.spacer + Devicenumber.value + Constants.spacer + Modbusaddress.value + Constants.spacer + Datatype.value + Constants.spacer + Endianness.value + Constants.spacer + FunctionCode.value + Constants.spacer + FactorOffset.value + Constants.spacer + Target.value;
             // The error value is written only when the global flag allows it, so a parsed error
-            // value can be dropped on write when the flag is off.
+            // value can be dropped on write when the flag is off; it joins the target's token
+            // (target[error]), as parse reads it.
             if (ParseManagers.support_Errorvalue && ErrorValue.value != "") {
-                write += " [" + ErrorValue.value + "]";
+                write += "[" + ErrorValue.value + "]";
             }
 
             if (Comment.value != "") {

@@ -16,7 +16,7 @@ namespace MasterMapper.Tests
             "write 1 1 1 100 16bit_unsigned Big_Endian 10 F2O+0 0000001",
             "write 2 1 1 101 16_bit_signed Little_Endian 10 F-0.5O-3 _00001_______________ //two registers",
             "write NUL 1 1 102 16_bit_signed Little_Endian 10 F-0.5O-3 _00001_______________",
-            "read 1 1 1 200 BYTE Little_Endian 03 F(none)O+0 .40001 //speed",
+            "read 1 1 1 200 BYTE Little_Endian 03 F(none)O+0 .40001[99] //speed",
         };
 
         static List<object> Parsed(int first, int count)
