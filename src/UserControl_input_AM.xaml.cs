@@ -10,7 +10,6 @@ namespace MasterMapper
 		{
 			InitializeComponent ( );
 			this.theNumber.DataContext = this;
-			this.DataContext = this;
 		}
 
 

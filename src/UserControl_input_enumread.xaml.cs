@@ -219,10 +219,9 @@ namespace MasterMapper
 				// value leaves all sixteen rows as they were.
 				if (dataElement.is_valid ("enum_read", value))
 				{
-					// RemoveEmptyEntries drops the empty pieces between consecutive underscores.
-					// The code then reads words[0] through words[15] by position, so it needs at
-					// least sixteen pieces after the split, or it throws IndexOutOfRangeException.
-					string[] words = value.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
+					// After the leading "_", each of the sixteen slots is one piece, read by
+					// position; an empty slot is an empty piece.
+					string[] words = value.Substring(1).Split(new char[] { '_' });
 					string itemNum;
 					string itemVal;
 
@@ -300,84 +299,83 @@ namespace MasterMapper
 		{
 			get  { return m_enumval_00; }
 			// Storing the normalised text means a non-numeric entry empties the field. The setter
-			// raises a change for Value_string rather than enumval_00, so listeners of the
-			// combined string see every edit as it is typed.
-			set  { m_enumval_00 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			// raises a change for enumval_00, which the row's box binds.
+			set  { m_enumval_00 = manage_enum(value); InvokePropertyChanged("enumval_00"); }
 		}
 		public string enumval_01
 		{
 			get { return m_enumval_01; }
-			set { m_enumval_01 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_01 = manage_enum(value); InvokePropertyChanged("enumval_01"); }
 		}
 		public string enumval_02
 		{
 			get { return m_enumval_02; }
-			set { m_enumval_02 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_02 = manage_enum(value); InvokePropertyChanged("enumval_02"); }
 		}
 		public string enumval_03
 		{
 			get { return m_enumval_03; }
-			set { m_enumval_03 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_03 = manage_enum(value); InvokePropertyChanged("enumval_03"); }
 		}
 		public string enumval_04
 		{
 			get { return m_enumval_04; }
-			set { m_enumval_04 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_04 = manage_enum(value); InvokePropertyChanged("enumval_04"); }
 		}
 		public string enumval_05
 		{
 			get { return m_enumval_05; }
-			set { m_enumval_05 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_05 = manage_enum(value); InvokePropertyChanged("enumval_05"); }
 		}
 		public string enumval_06
 		{
 			get { return m_enumval_06; }
-			set { m_enumval_06 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_06 = manage_enum(value); InvokePropertyChanged("enumval_06"); }
 		}
 		public string enumval_07
 		{
 			get { return m_enumval_07; }
-			set { m_enumval_07 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_07 = manage_enum(value); InvokePropertyChanged("enumval_07"); }
 		}
 		public string enumval_08
 		{
 			get { return m_enumval_08; }
-			set { m_enumval_08 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_08 = manage_enum(value); InvokePropertyChanged("enumval_08"); }
 		}
 		public string enumval_09
 		{
 			get { return m_enumval_09; }
-			set { m_enumval_09 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_09 = manage_enum(value); InvokePropertyChanged("enumval_09"); }
 		}
 		public string enumval_10
 		{
 			get { return m_enumval_10; }
-			set { m_enumval_10 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_10 = manage_enum(value); InvokePropertyChanged("enumval_10"); }
 		}
 		public string enumval_11
 		{
 			get { return m_enumval_11; }
-			set { m_enumval_11 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_11 = manage_enum(value); InvokePropertyChanged("enumval_11"); }
 		}
 		public string enumval_12
 		{
 			get { return m_enumval_12; }
-			set { m_enumval_12 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_12 = manage_enum(value); InvokePropertyChanged("enumval_12"); }
 		}
 		public string enumval_13
 		{
 			get { return m_enumval_13; }
-			set { m_enumval_13 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_13 = manage_enum(value); InvokePropertyChanged("enumval_13"); }
 		}
 		public string enumval_14
 		{
 			get { return m_enumval_14; }
-			set { m_enumval_14 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_14 = manage_enum(value); InvokePropertyChanged("enumval_14"); }
 		}
 		public string enumval_15
 		{
 			get { return m_enumval_15; }
-			set { m_enumval_15 = manage_enum(value); InvokePropertyChanged("Value_string"); }
+			set { m_enumval_15 = manage_enum(value); InvokePropertyChanged("enumval_15"); }
 		}
 
 		public string value_00

@@ -62,7 +62,7 @@ namespace MasterMapper
 
         public string Factor
         {
-            // The change notification refreshes the bound label. The getter returns "(none)"
+            // The change notification refreshes the bound box. The getter returns "(none)"
             // whenever the stored text fails validation.
             set { sf_factor = value; InvokePropertyChanged("Factor"); }
             get { return dataElement.is_valid(dataElement.RealType, sf_factor) ? sf_factor : "(none)"; }

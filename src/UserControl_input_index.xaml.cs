@@ -29,11 +29,10 @@ namespace MasterMapper {
                 return internal_index;
             }
 
-            // Raises the change for Value_string, not index, because consumers read the prefixed
-            // form.
+            // Raises the change for index, which the box binds.
             set {
                 internal_index = value;
-                InvokePropertyChanged("Value_string");
+                InvokePropertyChanged("index");
             }
 
         }
@@ -104,9 +103,9 @@ namespace MasterMapper {
               string[] text_bits = indexTexts.SelectedItem.ToString().Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
                 if (text_bits.Count() > 1) {
                     Descript.Text = text_bits[1];
-                    // Sets the index last so its TextChanged handler refreshes the description
-                    // from the database.
-                    theIndex.Text = text_bits[0];
+                    // Sets the index last so the box's TextChanged handler refreshes the
+                    // description from the database.
+                    index = text_bits[0];
                 }
             }
         }

@@ -31,7 +31,7 @@ namespace MasterMapper {
                 // Skips equal values so rebinding the same text raises no change.
                 if (internal_index != value) {
                     internal_index = value;
-                    InvokePropertyChanged("Value_string");
+                    InvokePropertyChanged("Entry");
                 }
             }
 
