@@ -252,6 +252,7 @@ namespace MasterMapper
             this.input_Target.input_N.theCombo_13.SelectedIndex = 0;
             this.input_Target.input_N.theCombo_14.SelectedIndex = 0;
             this.input_Target.input_N.theCombo_15.SelectedIndex = 0;
+            this.Set(new data_READ());
         }
 
         /// <summary>

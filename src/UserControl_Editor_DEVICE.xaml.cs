@@ -60,6 +60,7 @@ namespace MasterMapper
 
 			input_Enable.input_L.theCombo.SelectedIndex		= 0;
 			input_Connected.input_L.theCombo.SelectedIndex  = 0;
+			Set( new data_DEVICE() );
 			}
 
 

@@ -30,6 +30,7 @@ namespace MasterMapper
             // Index 0 is taken as the empty entry; this throws nothing on an empty list but
             // selects nothing.
             input_Rate.input_A.theCombo.SelectedIndex = 0;  // select the empty field
+            Set(new data_RATEGROUP());
         }
         //----------------------------------------------------------------------------------------------
         // set DataSet content into this control

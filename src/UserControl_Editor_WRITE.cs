@@ -93,6 +93,7 @@ namespace MasterMapper
             input_Source.input_B.theCombo_13.SelectedIndex = 0;
             input_Source.input_B.theCombo_14.SelectedIndex = 0;
             input_Source.input_B.theCombo_15.SelectedIndex = 0;
+            Set(new data_WRITE());
         }
 
 

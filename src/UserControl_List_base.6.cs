@@ -43,6 +43,7 @@ namespace MasterMapper
                     // This is the only place IsOK is set to true. Every later step can only clear
                     // it, so an item keeps its own result unless a group rule fails.
                     item.IsOK = ( itemErrors.Count == 0 );
+                    returnStrings.AddRange( itemErrors );
                 }
 
                 if ( simple_duplicates )

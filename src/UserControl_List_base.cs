@@ -62,7 +62,8 @@ namespace MasterMapper
         }
 
         /// <summary>
-        /// Selects the entry at index and brings it into view; an index below 0 selects the first.
+        /// Selects the entry at index, brings it into view and hands it on to the owner's editor, as
+        /// a click on it does; an index below 0 selects the first.
         /// </summary>
         public void GoToAndSelectItemInView(int index)
         {
@@ -71,6 +72,7 @@ namespace MasterMapper
             {
                 _selectedIndex = index;
                 _theView.ScrollIntoView(_theView.Items[index]);
+                if (Callback_from_list != null) { Callback_from_list(_theView.Items[index]); }
             }
         }
 
