@@ -72,14 +72,14 @@ namespace MasterMapper
 		/// <summary>
 		/// Splits one "number:text" piece. A numeric first part yields the number in canonical form
 		/// and the first combo item whose text starts with the second part. When no item matches,
-		/// the entry is empty. A non-numeric first part clears both outputs. The text is at most
-		/// five characters long, so items sharing their first five characters always resolve to the
-		/// one listed first. The method requires a ':' with text after it, because words[1] is read
-		/// without a length check.
+		/// the entry is empty. A non-numeric first part, or an empty slot, clears both outputs. The
+		/// text is at most five characters long, so items sharing their first five characters always
+		/// resolve to the one listed first. A numeric first part needs a ':' with text after it,
+		/// because words[1] is read without a length check.
 		/// </summary>
 		private void manage_combo (string tx, out string itemNum, out string itemVal, ComboBox box)
 		{
-			string[] words = tx.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = tx.Split(new char[] { ':' });
 
 			int num;
 			if (int.TryParse(words[0], out num))
