@@ -33,7 +33,7 @@ namespace MasterMapper
             string text_eng="";
             string text_comm="";
 
-            StreamReader reader = new StreamReader(File.OpenRead(filename));
+            using StreamReader reader = new StreamReader(File.OpenRead(filename));
             while (!reader.EndOfStream)
             {
                 string line = reader.ReadLine();

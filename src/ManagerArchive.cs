@@ -9,8 +9,8 @@ namespace MasterMapper
     {
         public static string TargetFolder = ""; // target for decompressing the manager files to
         /// <summary>
-        /// These IDs are static and are not cleared by Extract, so a later archive that lacks a key
-        /// keeps the value read from an earlier one.
+        /// These IDs are static; Extract clears them, so a later archive that lacks a key does not
+        /// keep the value read from an earlier one.
         /// </summary>
         private static string pidId_nC = "";
         private static string pidId_Z = "";
@@ -32,6 +32,7 @@ namespace MasterMapper
             try
             {
                 TargetFolder = targetFolder;
+                pidId_nC = pidId_Z = pvdId_nC = pvdId_Z = application = handoff = release = packageversion = "";
                 if (deleteExisting && Directory.Exists(TargetFolder))
                 {
                     // ExtractToDirectory throws if a file already exists, so reusing a folder

@@ -252,7 +252,9 @@ namespace MasterMapper
                     // This forces exactly one port, overriding NUMBER_PORTS.
                     numberOfPorts = 1; // We need one (at least)
                 }
-                Regex Product_Index_rgx = new Regex(@"[PRODUCT|INDEX]_[M_|W_]");
+                // Strips the three-digit instance number with the PID register prefix, and any text
+                // after the item number, leaving the item number.
+                Regex Product_Index_rgx = new Regex("^[0-9]{3}" + Regex.Escape(MasterMapper.Constants.PN_PIDRegister_Prefix) + "|[^0-9].*$");
                 AMtexts_writeable = new List<string>();
                 // AMBnumbers and AMnumbers are paired by index, so AMnumbers needs at least as
                 // many entries as AMBnumbers or the indexer throws.

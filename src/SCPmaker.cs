@@ -51,7 +51,7 @@ namespace MasterMapper
                                  mappingfilename + @" -silent " + Constants.SCPArg_LoggingDir + Path.Combine(applicationfolder, mappingfilename) + Constants.SCPArg_DCPScript +
                                  Path.Combine(applicationfolder, Constants.Filename_DCP_SCRIPT) + Constants.SCPArg_DCPScript + abs_application + Constants.SCPArg_DCPScript + Path.Combine(applicationfolder, SCPfileName) + Constants.SCPArg_TargetCleanSuffix;
 
-            System.Diagnostics.Process.Start(scpExecutable, scpArgument);
+            System.Diagnostics.Process.Start(scpExecutable, scpArgument)?.Dispose();
         }
     }
 }

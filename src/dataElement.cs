@@ -27,12 +27,12 @@ namespace MasterMapper
         static dataElement()
         {
             regex_AS = new Regex("[a-zA-Z](([/ .,:-]|(?!-[/ ])[()])?[a-zA-Z0-9])*$");
-            regex_N_SP = new Regex("((^((?![GI])[0])?$)||([+-]?((0|[1-9][0-9]*)([.][0-9]+)?|([.][0-9]+))([eE][+-]?[0-9]+)?$))");
+            regex_N_SP = new Regex("((^((?![GI])[0])?$)|([+-]?((0|[1-9][0-9]*)([.][0-9]+)?|([.][0-9]+))([eE][+-]?[0-9]+)?$))");
             regex_N_0 = new Regex("^[-+]?({[^,{}]+,}?)?([0-9]*[.])?([0-9](?=[^,}]+,}))*[0-9]+([Ee][+-]?[0-9]+)?({,[^,{}]+})?$");
             regex_A = new Regex("^.*$");
             regex_NCM = new Regex("^[+-]?[0-9]+(,[0-9]+)*$");
             regex_SID = new Regex("^[a-zA-Z]+$");
-            regex_N_NV = new Regex("^(NV)|(((-[0-9])|[0-9])[0-9]*)?$");
+            regex_N_NV = new Regex("^((NV)|(((-[0-9])|[0-9])[0-9]*)?)$");
 
             regex_N_0_000 = new Regex(@"^([01][0-9]|2[0-3]):(([0-5][0-9])(:([0-5][0-9])(\.([0-9])+)?)?|24:00(:00(\.0+)?)?)$");
             regex_OtherXIDorSpeciesName = new Regex(@"^[a-zA-Z]+([ -][a-zA-Z]+)*$");
@@ -46,7 +46,7 @@ namespace MasterMapper
             regex_errorvalue = new Regex(@"^[0-9]*$");
 
             // The same group is written twice so that further groups can follow joined by '&'.
-            regex_H = new Regex(@"^\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\)(&\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0, 3}),){0, 2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\))*$");
+            regex_H = new Regex(@"^\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0,3}),){0,2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\)(&\(((([+-][0-5]?[0-9])(.[0-5]?[0-9]){0,3}),){0,2}: H[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), D[cxyz]=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*)), F(regxyz)=[-]?(([1-9][0-9]*(\.[0-9]+)?)|(0*\.[0-9]*[1-9][0-9]*))\))*$");
 
             // The letters of all type shortcuts: a type selector shows each kind whose letter it
             // holds.
@@ -145,11 +145,10 @@ namespace MasterMapper
                     }
                 case "AS, {dddmm.mmm}(_N,NV)":
                     {
-                        if (regex_AS.IsMatch(txt))
+                        if (regex_AS.IsMatch(txt) && txt.Length > 2)
                         {
                             // The code is taken from the third character on, after a two-letter
-                            // prefix, and must exist in the loaded table; text shorter than two
-                            // characters throws here.
+                            // prefix, and must exist in the loaded table; shorter text has no code.
                             string index = txt.Substring(2);
                             if (ParseManagers.theDatabase.findDescript(index)[0] != "not available")
                                 return true;

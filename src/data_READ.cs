@@ -223,8 +223,10 @@ namespace MasterMapper {
                 /* 9.Target */
                 string[] targetsplit = elements[9 - test].Split(new Char[] { '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                 // The target token is split on '[' and ']' with empty entries dropped, so "X[5]"
-                // yields "X" then "5"; a token of only brackets leaves the array empty and
-                // indexing [0] throws.
+                // yields "X" then "5"; a token of only brackets leaves no target.
+                if (targetsplit.Count() == 0) {
+                    return Constants.warning_invalid_value_type;
+                }
                 string targetvalue = targetsplit[0];
                 // Target forms are tried in this order and the first that validates wins; a token
                 // valid as both hex and string is stored as hex, so reordering changes how the
@@ -330,7 +332,6 @@ namespace MasterMapper {
             _addError_OutOfRange(errors, ref validity, Ratenumber, "Ratenummer", 1, 1000);
             _addError_OutOfRange(errors, ref validity, Devicenumber, "Devicenummer", 1, 1000);
             _addError_OutOfRange(errors, ref validity, Modbusaddress, "Modbus Addresse", 0, 65535);
-            _addError_OutOfRange(errors, ref validity, Grouplength, "Gruppenlaenge", 1, 1000);
 
             // The callback returns the highest device number and the highest rate number defined
             // so far, at indices 0 and 1; a READ referring to anything above these is reported as

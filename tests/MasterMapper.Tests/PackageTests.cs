@@ -14,11 +14,11 @@ namespace MasterMapper.Tests
             TestPackage.Select();
 
             Assert.Equal(new[] { "00001", "00002", "00003", "10001 Oil temperature" }, ManagerValuesEnum.AMenum());
-            Assert.Equal(new[] { "00001", "20001 Pump running" }, ManagerValuesEnum.LMenum());
+            Assert.Equal(new[] { "00201 Pump on", "20001 Pump running" }, ManagerValuesEnum.LMenum());
             Assert.Equal("10001", ManagerValuesEnum.AMInfoFromFILE("10001").nameForFILE);
             Assert.Equal("20001 Pump running", ManagerValuesEnum.LMInfoFromFILE("20001").nameForGUI);
             Assert.Equal(new[] { "00001", "00002" }, ManagerValuesEnum.AMenum_writeable());
-            Assert.Equal(new[] { "00001" }, ManagerValuesEnum.LMenum_writeable());
+            Assert.Equal(new[] { "00201 Pump on" }, ManagerValuesEnum.LMenum_writeable());
             Assert.Equal(4, ParseManagers.Action_GetNumberOfPorts(0));
             Assert.Equal(new[] { "40001 : Speed setpoint" }, ParseManagers.Indices_M_W_withText);
             Assert.True(ParseManagers.support_FC_16 && ParseManagers.support_FC_4 && !ParseManagers.support_FC_6);

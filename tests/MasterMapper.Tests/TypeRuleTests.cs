@@ -23,6 +23,9 @@ namespace MasterMapper.Tests
         [InlineData("B", "_00001______________", false)]
         [InlineData("N", "_3:00001_______________", true)]
         [InlineData("N", "_x:00001_______________", false)]
+        [InlineData("P", "abc", false)]
+        [InlineData("N,dec_deg", "abc", false)]
+        [InlineData("H", "(+1.2,: Hc=1, Dx=2, Fregxyz=3)", true)]
         public void RuleAcceptsWhatItsInputProduces(string type, string value, bool valid)
         {
             Assert.Equal(valid, dataElement.is_valid(type, value));
