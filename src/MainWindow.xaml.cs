@@ -128,7 +128,7 @@ namespace MasterMapper {
 			List<string> result = new List<string>();
 
 			// Marker for rates that cannot be turned into seconds. It is negative so that WRITE
-			// entries using such a group can be detected with d < 0.
+			// and READ entries using such a group can be detected with d < 0.
 			double cannotInterpreted = -999;
 			// Write periods below this are raised to it before the load is summed, so a group with
 			// rate 0 or a negative (uninterpretable) rate still counts as a 0.025 s period. One
@@ -150,11 +150,11 @@ namespace MasterMapper {
 			// Associate the number from the group with its rate.
 			Dictionary<int, double> ratelist = new Dictionary<int, double>();
 			foreach (data_RATEGROUP lGrp in listRATEGROUP.Items) {
-				// Integer ("I") rates are parsed with the current culture and float ("F") rates with
-				// the invariant culture. A value that does not parse throws FormatException.
+				// Integer ("I") and float ("F") rates are parsed with the invariant culture. A value
+				// that does not parse throws FormatException.
 				switch (lGrp.Rate.type_shortcut) {
 					case "I":
-						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value); break;
+						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value, System.Globalization.CultureInfo.InvariantCulture); break;
 					case "F":
 						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value, System.Globalization.CultureInfo.InvariantCulture); break;
 					case "NUL":
@@ -172,8 +172,8 @@ namespace MasterMapper {
 					double d;
 					d = ratelist[lWri.Ratenumber.value_asInt];
 					if (d < 0) {
-						// The device is only flagged here. Its load line then omits the warning
-						// text even when the sum exceeds the limit.
+						// The device is flagged. Its load line then omits the warning text even
+						// when the sum exceeds the limit.
 						admislist[lWri.Devicenumber.value_asInt] = false;    // cannot calculate timing
 					}
 					if (d < idealPeriod) {
@@ -189,9 +189,12 @@ namespace MasterMapper {
 				if (!lRead.Grouplength.value.StartsWith("NUL")) {
 					double d;
 					d = ratelist[lRead.Ratenumber.value_asInt];
-					// Only an exact zero is replaced. A 0.01 s period adds 1/0.01/25 = 4, which is
-					// 400 %.
-					if (d == 0) {
+					if (d < 0) {
+						admislist[lRead.Devicenumber.value_asInt] = false;    // cannot calculate timing
+					}
+					// Zero and the negative (uninterpretable) marker are replaced. A 0.01 s period
+					// adds 1/0.01/25 = 4, which is 400 %.
+					if (d <= 0) {
 						d = 0.01;  // Idealization because ECO does not insert fast enough.
 					}
 					double f = 1 / d / 25;

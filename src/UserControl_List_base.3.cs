@@ -49,8 +49,9 @@ namespace MasterMapper
 						((dynamic)Items[i]).Content.Tag = "less";
 						break;
 					case 1:
-						// A wrong number or a "+" past the count ends the group as "less".
-						if (num5 != num4 || num4 >= num3)
+						// num4 counts the entries seen, so the next tag is "+" num4 + 1. A wrong
+						// number or a "+" past the count ends the group as "less".
+						if (num5 != num4 + 1 || num4 >= num3)
 						{
 							for (int k = num2; k < i; k++)
 							{

@@ -103,15 +103,22 @@ namespace MasterMapper
                                 else
                                 {
                                     // begins a new group of splits
-                                    expected_count = int.Parse( b );
+                                    if ( !int.TryParse( b , out expected_count ) )
+                                    {
+                                        item.IsOK = false;
+                                        returnStrings.Add( "-> bond_length not a count for id " + id.ToString() );
+                                    }
                                     c = 0;
                                     group_id = id;
                                     group_source_k = source_k;
                                     AddToGroup( dict_k2 , mink_maxk , id );
                                     if ( concentration == 5 || concentration == 6 )
                                     {
-                                        item.IsOK = false;
-                                        returnStrings.Add( "-> max_source_k missing for id " + id.ToString() );
+                                        if ( IsMissing( item.max_source_k.Text ) )
+                                        {
+                                            item.IsOK = false;
+                                            returnStrings.Add( "-> max_source_k missing for id " + id.ToString() );
+                                        }
                                     }
                                     state = "[Item]:";
                                 }
@@ -188,27 +195,36 @@ namespace MasterMapper
                                         dict_k2[ id ][ dict_k2[ id ].Count() - 1 ] = last;
                                     }
                                 }
-                                else if ( c != expected_count - 1 )
-                                {
-                                    item.IsOK = false;
-                                    returnStrings.Add( "-> k2_splits count mismatch for id " + id.ToString() );
-                                }
-                                else if ( b == "[/Items]" )			// ends the group
-                                {
-                                    // The closing row's range is stored as a separate entry. It is
-                                    // checked only by the pairwise pass at the end.
-                                    AddToGroup( dict_k2 , mink_maxk , id );
-                                    state = "[Items]:";
-                                }
                                 else
                                 {
-                                    // A count row that follows a complete group starts the next
-                                    // group directly, with no closing row in between.
-                                    expected_count = int.Parse( b );
-                                    c = 0;
-                                    group_id = id;
-                                    group_source_k = source_k;
-                                    AddToGroup( dict_k2 , mink_maxk , id );
+                                    // A group with another number of splits than its count is
+                                    // reported, and the row still closes it or starts the next.
+                                    if ( c != expected_count - 1 )
+                                    {
+                                        item.IsOK = false;
+                                        returnStrings.Add( "-> k2_splits count mismatch for id " + id.ToString() );
+                                    }
+                                    if ( b == "[/Items]" )			// ends the group
+                                    {
+                                        // The closing row's range is stored as a separate entry.
+                                        // It is checked only by the pairwise pass at the end.
+                                        AddToGroup( dict_k2 , mink_maxk , id );
+                                        state = "[Items]:";
+                                    }
+                                    else
+                                    {
+                                        // A count row that follows a group starts the next group
+                                        // directly, with no closing row in between.
+                                        if ( !int.TryParse( b , out expected_count ) )
+                                        {
+                                            item.IsOK = false;
+                                            returnStrings.Add( "-> bond_length not a count for id " + id.ToString() );
+                                        }
+                                        c = 0;
+                                        group_id = id;
+                                        group_source_k = source_k;
+                                        AddToGroup( dict_k2 , mink_maxk , id );
+                                    }
                                 }
                                 break;
                         }

@@ -165,7 +165,7 @@ namespace MasterMapper
             if (Item != null)
             {
                 Item.IsSelected = true;
-                _theView.SelectedItem = Item;
+                _theView.SelectedItem = Item.Content;
             }
         }
 

@@ -78,10 +78,14 @@ namespace MasterMapper
                         iMinimal = iaSelectedListItemIndices[n];
 
                 // Each item goes to the slot given by its offset from the lowest index. Indices
-                // 12, 10, 11 fill slots 2, 0, 1. This assumes the selection is contiguous, because
-                // a gap would push an offset past the array end.
+                // 12, 10, 11 fill slots 2, 0, 1. A gap in the selection would push an offset past
+                // the array end, so such a selection is no group.
                 for (int n = 0; n < iSelectedListItemsCount; n++)
+                {
+                    if (iaSelectedListItemIndices[n] - iMinimal >= iSelectedListItemsCount)
+                        return -1;
                     sortedListItems[iaSelectedListItemIndices[n] - iMinimal] = oaListItems[n];
+                }
 
                 ((dynamic)sortedListItems[0]).Personalized_Delimiter.Value = iSelectedListItemsCount.ToString();
                 // Every other entry in the group gets that fixed string with its 1-based group
