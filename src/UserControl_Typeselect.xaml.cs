@@ -47,9 +47,8 @@ namespace MasterMapper
             // its handler sees the new kind. Every handler below follows the same order.
             Selected = dataElement.DataTypes;
             // The chosen kind's string goes in as the sender and the event args are always null.
-            // Clicked is called without a null check, so a click with no host handler assigned
-            // throws.
-            Clicked(dataElement.DataTypes, null);
+            // With no host handler assigned, the click only sets Selected.
+            Clicked?.Invoke(dataElement.DataTypes, null);
         }
         public Visibility Int_visibility
         {
@@ -75,7 +74,7 @@ namespace MasterMapper
         private void falsebutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Primary_IDField;
-            Clicked(dataElement.Primary_IDField, null);
+            Clicked?.Invoke(dataElement.Primary_IDField, null);
         }
         public Visibility Index_visibility
         {
@@ -96,7 +95,7 @@ namespace MasterMapper
         private void labels_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Foreign_IDField;
-            Clicked(dataElement.Foreign_IDField, null);
+            Clicked?.Invoke(dataElement.Foreign_IDField, null);
         }
         public Visibility IndexWriteable_visibility
         {
@@ -119,7 +118,7 @@ namespace MasterMapper
         private void stringbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.RealType;
-            Clicked(dataElement.RealType, null);
+            Clicked?.Invoke(dataElement.RealType, null);
         }
         public Visibility Float_visibility
         {
@@ -141,7 +140,7 @@ namespace MasterMapper
         private void IPaddressbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.AnalogMeasurement;
-            Clicked(dataElement.AnalogMeasurement, null);
+            Clicked?.Invoke(dataElement.AnalogMeasurement, null);
         }
         public Visibility AM_visibility
         {
@@ -162,7 +161,7 @@ namespace MasterMapper
         private void functioncodewritebutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.LogicalMeasurement; 
-            Clicked(dataElement.LogicalMeasurement, null);
+            Clicked?.Invoke(dataElement.LogicalMeasurement, null);
         }
 
         public Visibility LM_visibility
@@ -183,7 +182,7 @@ namespace MasterMapper
         private void hilabytesreadbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Bitmask;
-            Clicked(dataElement.Bitmask, null);
+            Clicked?.Invoke(dataElement.Bitmask, null);
         }
         public Visibility Bitfield_visibility
         {
@@ -204,7 +203,7 @@ namespace MasterMapper
         private void enumbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.YesNoDataType;
-            Clicked(dataElement.YesNoDataType, null);
+            Clicked?.Invoke(dataElement.YesNoDataType, null);
         }
         public Visibility Bool_visibility
         {
@@ -226,7 +225,7 @@ namespace MasterMapper
         private void bitmaskbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Options;
-            Clicked(dataElement.Options, null);
+            Clicked?.Invoke(dataElement.Options, null);
         }
         public Visibility Disabled_visibility
         {
@@ -247,7 +246,7 @@ namespace MasterMapper
         private void groupLengthbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.NumberScaling;
-            Clicked(dataElement.NumberScaling, null);
+            Clicked?.Invoke(dataElement.NumberScaling, null);
         }
         public Visibility Grouplength_visibility
         {
@@ -268,7 +267,7 @@ namespace MasterMapper
         private void datatypebutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.TimeStamp;
-            Clicked(dataElement.TimeStamp, null);
+            Clicked?.Invoke(dataElement.TimeStamp, null);
         }
 
         public Visibility Datatype_visibility
@@ -289,7 +288,7 @@ namespace MasterMapper
         private void endianessbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Dependencies;
-            Clicked(dataElement.Dependencies, null);
+            Clicked?.Invoke(dataElement.Dependencies, null);
         }
         public Visibility Endianness_visibility
         {
@@ -310,7 +309,7 @@ namespace MasterMapper
         private void factoroffsetbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Boundary;
-            Clicked(dataElement.Boundary, null);
+            Clicked?.Invoke(dataElement.Boundary, null);
         }
         public Visibility FactorOffset_visibility
         {
@@ -331,7 +330,7 @@ namespace MasterMapper
         private void Stringbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.CyclicOrValueArray;
-            Clicked(dataElement.CyclicOrValueArray, null);
+            Clicked?.Invoke(dataElement.CyclicOrValueArray, null);
         }
         public Visibility String_visibility
         {
@@ -352,7 +351,7 @@ namespace MasterMapper
         private void IPaddressbutton_Click_1(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.ScalingDataStructure;
-            Clicked(dataElement.ScalingDataStructure, null);
+            Clicked?.Invoke(dataElement.ScalingDataStructure, null);
         }
         public Visibility IPaddress_visibility
         {
@@ -373,7 +372,7 @@ namespace MasterMapper
         private void functioncodereadbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.StatisticalFunctionType;
-            Clicked(dataElement.StatisticalFunctionType, null);
+            Clicked?.Invoke(dataElement.StatisticalFunctionType, null);
         }
         public Visibility FunctionCodeRead_visibility
         {
@@ -394,7 +393,7 @@ namespace MasterMapper
         private void functioncodewritebutton_Click_1(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.FailsafeOptions;
-            Clicked(dataElement.FailsafeOptions, null);
+            Clicked?.Invoke(dataElement.FailsafeOptions, null);
         }
         public Visibility FunctionCodeWrite_visibility
         {
@@ -415,7 +414,7 @@ namespace MasterMapper
         private void errorvaluebutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.ErrorValue;
-            Clicked(dataElement.ErrorValue, null);
+            Clicked?.Invoke(dataElement.ErrorValue, null);
         }
         public Visibility Errorvalue_visibility
         {
@@ -436,7 +435,7 @@ namespace MasterMapper
         private void hilobytesreadbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.HiLoBytesRead;
-            Clicked(dataElement.HiLoBytesRead, null);
+            Clicked?.Invoke(dataElement.HiLoBytesRead, null);
         }
         public Visibility Hilobytesread_visibility
         {
@@ -457,7 +456,7 @@ namespace MasterMapper
         private void enumreadbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.EnumRead;
-            Clicked(dataElement.EnumRead, null);
+            Clicked?.Invoke(dataElement.EnumRead, null);
         }
         public Visibility Enumread_visibility
         {

@@ -56,9 +56,8 @@ namespace MasterMapper
 
 		private void theNumber_MouseDown( object sender, MouseButtonEventArgs e )
 			{
-			// The toggle flips local state rather than reading the current value, so after an
-			// outside Set the first click may not change it.
-			is_A = !is_A;
+			// The toggle flips the current value, so a click after an outside Set changes it too.
+			is_A = Value_string != "A";
 			Value_string = (is_A) ? "A" : "L";
 			}
 		#endregion

@@ -101,9 +101,9 @@ namespace MasterMapper
         public void _helper_setvalue(int position, string target) 
         {
             Regex findAM = new Regex("^[A-Z]+");
-            // The AM test compares what remains after removing the leading capital letters; the
-            // same remainder is the prefix used to find a combo entry.
-            bool refisAM = findAM.Replace(target, "") == "A";
+            // The AM test compares the leading capital letters with "A"; what remains after
+            // removing them is the prefix used to find a combo entry.
+            bool refisAM = findAM.Match(target).Value == "A";
             string refTarget = findAM.Replace(target, "");
 
             UserControl_input_AM aSelector = null;

@@ -87,6 +87,7 @@ namespace MasterMapper {
         private void Descript_TextChanged(object sender, TextChangedEventArgs e) {
 
             indexTexts.Items.Clear();
+            if (ParseManagers.theDatabase == null) return;
 
             System.Collections.Generic.List<IndexAndText> matches = ParseManagers.theDatabase.find_per_Descript_00_start(Descript.Text);
             if (matches.Count > 0) {
