@@ -154,7 +154,6 @@ namespace MasterMapper {
 				// that does not parse throws FormatException.
 				switch (lGrp.Rate.type_shortcut) {
 					case "I":
-						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value, System.Globalization.CultureInfo.InvariantCulture); break;
 					case "F":
 						ratelist[lGrp.Number.value_asInt] = Double.Parse(lGrp.Rate.value, System.Globalization.CultureInfo.InvariantCulture); break;
 					case "NUL":
