@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 namespace MasterMapper
 {
     /// <summary>
-    /// Interaction logic for EditorREAD.xaml
+    /// Interaction logic for UserControl_Editor_READ.xaml
     /// </summary>
     public partial class UserControl_Editor_READ : UserControl_Editor_base
     {

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 namespace MasterMapper
 {
     /// <summary>
-    /// Interaction logic for ListREAD.xaml
+    /// Interaction logic for UserControl_List_READ.xaml
     /// </summary>
     public partial class UserControl_List_READ : UserControl_List_base
     {
