@@ -207,20 +207,20 @@ namespace MasterMapper
 
 
         /// <summary>
-        /// The event is stored in the field p, which NotifyPropertycChanged raises.
+        /// The event is stored in the field propertyChanged, which NotifyPropertycChanged raises.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add { p += value; }
-            remove { p -= value; }
+            add { propertyChanged += value; }
+            remove { propertyChanged -= value; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void NotifyPropertycChanged(string info)
         {
-            if (p != null)
+            if (propertyChanged != null)
             {
-                p(this, new PropertyChangedEventArgs(info));
+                propertyChanged(this, new PropertyChangedEventArgs(info));
             }
         }
     }

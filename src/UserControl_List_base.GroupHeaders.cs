@@ -9,18 +9,18 @@ namespace MasterMapper {
             if (index >= 0) {
                 // An entry whose Header is already empty is left alone along with its neighbours.
                 if (((dynamic)Items[index]).Content.Header != "") {
-                    for (int num = index - 1; num >= 0; num--) {
-                        string text = ((dynamic)Items[num]).Content.Header;
+                    for (int above = index - 1; above >= 0; above--) {
+                        string header = ((dynamic)Items[above]).Content.Header;
                         // Indented siblings above are cleared while walking up; the first
                         // unindented non-empty Header is the group heading, cleared last.
-                        if (text.StartsWith("  ")) {
-                            ((dynamic)Items[num]).Content.Header = "";
+                        if (header.StartsWith("  ")) {
+                            ((dynamic)Items[above]).Content.Header = "";
                             continue;
                         }
                         // An empty Header above ends the walk without clearing anything more.
-                        if (text == "")
+                        if (header == "")
                             break;
-                        ((dynamic)Items[num]).Content.Header = "";
+                        ((dynamic)Items[above]).Content.Header = "";
                         break;
                     }
                     for (int i = index + 1; i < Items.Count; i++) {
@@ -35,8 +35,8 @@ namespace MasterMapper {
                 }
             } else {
                 for (int j = 0; j < Items.Count; j++) {
-                    dynamic obj = Items[j];
-                    obj.Content.Header = "";
+                    dynamic entry = Items[j];
+                    entry.Content.Header = "";
                 }
             }
         }

@@ -13,59 +13,59 @@ namespace MasterMapper
 		/// </summary>
 		private void UpdateItemTags()
 		{
-			int num = 0;
-			int num2 = -1;
-			int num3 = -1;
-			int num4 = -1;
+			int state = 0;
+			int groupStart = -1;
+			int groupCount = -1;
+			int seen = -1;
 			for (int i = 0; i < Items.Count; i++)
 			{
-				string text = ((dynamic)Items[i]).Content.Tag;
-				if (text == "less")
+				string tag = ((dynamic)Items[i]).Content.Tag;
+				if (tag == "less")
 				{
 					// In state 2, one "less" entry must pass before a new group can start;
 					// unexpected tags meanwhile are also marked "less".
-					switch (num)
+					switch (state)
 					{
 					case 0:
 						continue;
 					case 1:
-						for (int j = num2; j < i; j++)
+						for (int j = groupStart; j < i; j++)
 						{
 							((dynamic)Items[j]).Content.Tag = "less";
 						}
-						num = 2;
+						state = 2;
 						continue;
 					case 2:
-						num = 0;
+						state = 0;
 						continue;
 					}
 				}
-				if (text.StartsWith("+"))
+				if (tag.StartsWith("+"))
 				{
-					int num5 = int.Parse(text.Substring(1));
-					switch (num)
+					int tagNumber = int.Parse(tag.Substring(1));
+					switch (state)
 					{
 					case 0:
 						((dynamic)Items[i]).Content.Tag = "less";
 						break;
 					case 1:
-						// num4 counts the entries seen, so the next tag is "+" num4 + 1. A wrong
-						// number or a "+" past the count ends the group as "less".
-						if (num5 != num4 + 1 || num4 >= num3)
+						// seen counts the group's entries so far, so the next tag is "+" seen + 1. A
+						// wrong number or a "+" past the count ends the group as "less".
+						if (tagNumber != seen + 1 || seen >= groupCount)
 						{
-							for (int k = num2; k < i; k++)
+							for (int k = groupStart; k < i; k++)
 							{
 								((dynamic)Items[k]).Content.Tag = "less";
 							}
 							((dynamic)Items[i]).Content.Tag = "less";
-							num = 2;
+							state = 2;
 							break;
 						}
-						if (num4 == num3 - 1)
+						if (seen == groupCount - 1)
 						{
-							num = 0;
+							state = 0;
 						}
-						num4++;
+						seen++;
 						break;
 					case 2:
 						((dynamic)Items[i]).Content.Tag = "less";
@@ -73,28 +73,28 @@ namespace MasterMapper
 					}
 					continue;
 				}
-				switch (num)
+				switch (state)
 				{
 				case 0:
-					num2 = i;
+					groupStart = i;
 					// Throws if the tag is neither "less", "+n" nor a plain integer.
-					num3 = int.Parse(text);
-					num4 = 1;
-					num = 1;
+					groupCount = int.Parse(tag);
+					seen = 1;
+					state = 1;
 					break;
 				case 1:
-					for (int l = num2; l < i; l++)
+					for (int l = groupStart; l < i; l++)
 					{
 						((dynamic)Items[l]).Content.Tag = "less";
 					}
-					num = 2;
+					state = 2;
 					((dynamic)Items[i]).Content.Tag = "less";
 					break;
 				case 2:
-					num2 = i;
-					num3 = int.Parse(text);
-					num4 = 1;
-					num = 1;
+					groupStart = i;
+					groupCount = int.Parse(tag);
+					seen = 1;
+					state = 1;
 					break;
 				}
 			}

@@ -20,7 +20,7 @@ namespace MasterMapper {
 		}
 
 		private static CallSite<Func<CallSite, object, object>> CreateGetMemberSite(int nameId) {
-			return CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, tiewuY91deJaZPbXaq.xt8YXGEvCoxwMhn2ro.uvINQFDLKN(nameId), typeof(UserControl_List_base), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+			return CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, StringTable.Get(nameId), typeof(UserControl_List_base), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -51,7 +51,7 @@ namespace MasterMapper {
 				MinMaxSites.IsTrue = CallSite<Func<CallSite, object, bool>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.UnaryOperation(CSharpBinderFlags.None, System.Linq.Expressions.ExpressionType.IsTrue, typeof(UserControl_List_base), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 			}
 			if (MinMaxSites.Check == null) {
-				MinMaxSites.Check = CallSite<Func<CallSite, UserControl_List_base, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.InvokeMember(CSharpBinderFlags.InvokeSimpleName, tiewuY91deJaZPbXaq.xt8YXGEvCoxwMhn2ro.uvINQFDLKN(7860), null, typeof(UserControl_List_base), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+				MinMaxSites.Check = CallSite<Func<CallSite, UserControl_List_base, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.InvokeMember(CSharpBinderFlags.InvokeSimpleName, StringTable.Get(7860), null, typeof(UserControl_List_base), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 			}
 			if (MinMaxSites.CheckValue == null) {
 				MinMaxSites.CheckValue = CreateGetMemberSite(7782);

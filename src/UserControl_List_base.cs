@@ -42,7 +42,7 @@ namespace MasterMapper
                 Redraw();
             }
         }
-        private PropertyChangedEventHandler p;
+        private PropertyChangedEventHandler propertyChanged;
 
         int _selectedIndex
         {
