@@ -25,9 +25,7 @@ namespace MasterMapper
         public static readonly DependencyProperty Clicked_Property = DependencyProperty.Register("Clicked", typeof(RoutedEventHandler), typeof(UserControl_Typeselect));
 
         /// <summary>
-        /// Each button in the XAML is wired by method name, and several handler names do not match
-        /// the kind they select. Use the XAML Click attribute, not the handler name, to see which
-        /// button sets which kind.
+        /// Each button in the XAML is wired by method name to the handler named after its kind.
         /// </summary>
         public UserControl_Typeselect()
         {
@@ -36,19 +34,19 @@ namespace MasterMapper
             // to be its own DataContext. This replaces any DataContext a parent would otherwise
             // pass down.
             this.DataContext = this;
-            // The initial selection is the DataTypes kind, so one *_selected flag is true before
+            // The initial selection is the integer kind, so one *_selected flag is true before
             // any click. This runs even if Selectors does not allow that kind.
-            Selected = dataElement.DataTypes;
+            Selected = dataElement.IntegerType;
         }
         #region basic dataelement types Visibility
-        private void truebutton_Click(object sender, RoutedEventArgs e)
+        private void intbutton_Click(object sender, RoutedEventArgs e)
         {
             // Selected is assigned before Clicked is called, so a host that reads Selected inside
             // its handler sees the new kind. Every handler below follows the same order.
-            Selected = dataElement.DataTypes;
+            Selected = dataElement.IntegerType;
             // The chosen kind's string goes in as the sender and the event args are always null.
             // With no host handler assigned, the click only sets Selected.
-            Clicked?.Invoke(dataElement.DataTypes, null);
+            Clicked?.Invoke(dataElement.IntegerType, null);
         }
         public Visibility Int_visibility
         {
@@ -57,7 +55,7 @@ namespace MasterMapper
                 // Membership is a substring test on one string, not a lookup in a list. A kind is
                 // shown whenever its text appears anywhere in Selectors, including inside a longer
                 // entry.
-                if (!Selectors.Contains(dataElement.DataTypes))
+                if (!Selectors.Contains(dataElement.IntegerType))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -67,11 +65,11 @@ namespace MasterMapper
             {
                 // This is ordinal value equality on strings, so a kind set from another string
                 // instance with the same text still counts as selected.
-                return Selected == dataElement.DataTypes;
+                return Selected == dataElement.IntegerType;
             }
         }
 
-        private void falsebutton_Click(object sender, RoutedEventArgs e)
+        private void indexbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Primary_IDField;
             Clicked?.Invoke(dataElement.Primary_IDField, null);
@@ -92,7 +90,7 @@ namespace MasterMapper
                 return Selected == dataElement.Primary_IDField;
             }
         }
-        private void labels_Click(object sender, RoutedEventArgs e)
+        private void indexwriteablebutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Foreign_IDField;
             Clicked?.Invoke(dataElement.Foreign_IDField, null);
@@ -115,7 +113,7 @@ namespace MasterMapper
         }
         
 
-        private void stringbutton_Click(object sender, RoutedEventArgs e)
+        private void floatbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.RealType;
             Clicked?.Invoke(dataElement.RealType, null);
@@ -137,7 +135,7 @@ namespace MasterMapper
             }
         }
 
-        private void IPaddressbutton_Click(object sender, RoutedEventArgs e)
+        private void AMbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.AnalogMeasurement;
             Clicked?.Invoke(dataElement.AnalogMeasurement, null);
@@ -158,7 +156,7 @@ namespace MasterMapper
             }
         }
 
-        private void functioncodewritebutton_Click(object sender, RoutedEventArgs e)
+        private void LMbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.LogicalMeasurement; 
             Clicked?.Invoke(dataElement.LogicalMeasurement, null);
@@ -179,7 +177,7 @@ namespace MasterMapper
                 return Selected == dataElement.LogicalMeasurement;
             }
         }
-        private void hilabytesreadbutton_Click(object sender, RoutedEventArgs e)
+        private void bitfieldbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.Bitmask;
             Clicked?.Invoke(dataElement.Bitmask, null);
@@ -200,7 +198,7 @@ namespace MasterMapper
             }
         }
         
-        private void enumbutton_Click(object sender, RoutedEventArgs e)
+        private void boolbutton_Click(object sender, RoutedEventArgs e)
         {
             Selected = dataElement.YesNoDataType;
             Clicked?.Invoke(dataElement.YesNoDataType, null);
@@ -222,16 +220,16 @@ namespace MasterMapper
         }
         #endregion basic dataelement types Visibility
         #region other dataelement types Visibility
-        private void bitmaskbutton_Click(object sender, RoutedEventArgs e)
+        private void disabledbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.Options;
-            Clicked?.Invoke(dataElement.Options, null);
+            Selected = dataElement.Disabled;
+            Clicked?.Invoke(dataElement.Disabled, null);
         }
         public Visibility Disabled_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.Options))
+                if (!Selectors.Contains(dataElement.Disabled))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -239,20 +237,20 @@ namespace MasterMapper
         public bool Disabled_selected {
             get
             {
-                return Selected == dataElement.Options;
+                return Selected == dataElement.Disabled;
             }
         }
 
         private void groupLengthbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.NumberScaling;
-            Clicked?.Invoke(dataElement.NumberScaling, null);
+            Selected = dataElement.GroupLength;
+            Clicked?.Invoke(dataElement.GroupLength, null);
         }
         public Visibility Grouplength_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.NumberScaling))
+                if (!Selectors.Contains(dataElement.GroupLength))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -260,21 +258,21 @@ namespace MasterMapper
         public bool Grouplength_selected {
             get
             {
-                return Selected == dataElement.NumberScaling;
+                return Selected == dataElement.GroupLength;
             }
         }
        
         private void datatypebutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.TimeStamp;
-            Clicked?.Invoke(dataElement.TimeStamp, null);
+            Selected = dataElement.DataType;
+            Clicked?.Invoke(dataElement.DataType, null);
         }
 
         public Visibility Datatype_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.TimeStamp))
+                if (!Selectors.Contains(dataElement.DataType))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -282,19 +280,19 @@ namespace MasterMapper
         public bool Datatype_selected {
             get
             {
-                return Selected == dataElement.TimeStamp;
+                return Selected == dataElement.DataType;
             }
         }
         private void endianessbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.Dependencies;
-            Clicked?.Invoke(dataElement.Dependencies, null);
+            Selected = dataElement.Endianness;
+            Clicked?.Invoke(dataElement.Endianness, null);
         }
         public Visibility Endianness_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.Dependencies))
+                if (!Selectors.Contains(dataElement.Endianness))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -302,20 +300,20 @@ namespace MasterMapper
         public bool Endianness_selected {
             get
             {
-                return Selected == dataElement.Dependencies;
+                return Selected == dataElement.Endianness;
             }
         }
         
         private void factoroffsetbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.Boundary;
-            Clicked?.Invoke(dataElement.Boundary, null);
+            Selected = dataElement.FactorOffset;
+            Clicked?.Invoke(dataElement.FactorOffset, null);
         }
         public Visibility FactorOffset_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.Boundary))
+                if (!Selectors.Contains(dataElement.FactorOffset))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -323,20 +321,20 @@ namespace MasterMapper
         public bool FactorOffset_selected {
             get
             {
-                return Selected == dataElement.Boundary;
+                return Selected == dataElement.FactorOffset;
             }
         }
 
-        private void Stringbutton_Click(object sender, RoutedEventArgs e)
+        private void stringbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.CyclicOrValueArray;
-            Clicked?.Invoke(dataElement.CyclicOrValueArray, null);
+            Selected = dataElement.StringType;
+            Clicked?.Invoke(dataElement.StringType, null);
         }
         public Visibility String_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.CyclicOrValueArray))
+                if (!Selectors.Contains(dataElement.StringType))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -344,20 +342,20 @@ namespace MasterMapper
         public bool String_selected {
             get
             {
-                return Selected == dataElement.CyclicOrValueArray;
+                return Selected == dataElement.StringType;
             }
         }
 
-        private void IPaddressbutton_Click_1(object sender, RoutedEventArgs e)
+        private void IPaddressbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.ScalingDataStructure;
-            Clicked?.Invoke(dataElement.ScalingDataStructure, null);
+            Selected = dataElement.IPAddress;
+            Clicked?.Invoke(dataElement.IPAddress, null);
         }
         public Visibility IPaddress_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.ScalingDataStructure))
+                if (!Selectors.Contains(dataElement.IPAddress))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -365,20 +363,20 @@ namespace MasterMapper
         public bool IPaddress_selected {
             get
             {
-                return Selected == dataElement.ScalingDataStructure;
+                return Selected == dataElement.IPAddress;
             }
         }
 
         private void functioncodereadbutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.StatisticalFunctionType;
-            Clicked?.Invoke(dataElement.StatisticalFunctionType, null);
+            Selected = dataElement.FunctionCodeRead;
+            Clicked?.Invoke(dataElement.FunctionCodeRead, null);
         }
         public Visibility FunctionCodeRead_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.StatisticalFunctionType))
+                if (!Selectors.Contains(dataElement.FunctionCodeRead))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -386,20 +384,20 @@ namespace MasterMapper
         public bool FunctionCodeRead_selected {
             get
             {
-                return Selected == dataElement.StatisticalFunctionType;
+                return Selected == dataElement.FunctionCodeRead;
             }
         }
        
-        private void functioncodewritebutton_Click_1(object sender, RoutedEventArgs e)
+        private void functioncodewritebutton_Click(object sender, RoutedEventArgs e)
         {
-            Selected = dataElement.FailsafeOptions;
-            Clicked?.Invoke(dataElement.FailsafeOptions, null);
+            Selected = dataElement.FunctionCodeWrite;
+            Clicked?.Invoke(dataElement.FunctionCodeWrite, null);
         }
         public Visibility FunctionCodeWrite_visibility
         {
             get
             {
-                if (!Selectors.Contains(dataElement.FailsafeOptions))
+                if (!Selectors.Contains(dataElement.FunctionCodeWrite))
                     return Visibility.Collapsed;
                 return Visibility.Visible;
             }
@@ -407,7 +405,7 @@ namespace MasterMapper
         public bool FunctionCodeWrite_selected {
             get
             {
-                return Selected == dataElement.FailsafeOptions;
+                return Selected == dataElement.FunctionCodeWrite;
             }
         }
 

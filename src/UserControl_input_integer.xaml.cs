@@ -30,10 +30,10 @@ namespace MasterMapper
         public override string Value_string
         {
             // Invalid or unset text reads as "0", so consumers never see a non-integer string.
-            get { return dataElement.is_valid(dataElement.DataTypes, uString) ? uString : "0"; }
+            get { return dataElement.is_valid(dataElement.IntegerType, uString) ? uString : "0"; }
             // An invalid assignment stores "0" instead of keeping the old value, and still raises
             // the change.
-            set { uString = dataElement.is_valid(dataElement.DataTypes, value) ? value : "0"; InvokePropertyChanged("Value_string"); }
+            set { uString = dataElement.is_valid(dataElement.IntegerType, value) ? value : "0"; InvokePropertyChanged("Value_string"); }
         }
 
 

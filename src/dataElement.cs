@@ -17,10 +17,10 @@ namespace MasterMapper
         static Regex regex_index, regex_group_length, regex_factoroffset, regex_bitfield, regex_enum_read, regex_errorvalue;
 
         // The type shortcuts, one letter each; UserControl_Input shows the input of that letter.
-        public const string DataTypes = "I", Primary_IDField = "i", Foreign_IDField = "W", RealType = "F",
-            AnalogMeasurement = "A", LogicalMeasurement = "L", Bitmask = "B", YesNoDataType = "b", Options = "D",
-            NumberScaling = "G", TimeStamp = "T", Dependencies = "E", Boundary = "f", CyclicOrValueArray = "S",
-            ScalingDataStructure = "P", StatisticalFunctionType = "C", FailsafeOptions = "c", ErrorValue = "e",
+        public const string IntegerType = "I", Primary_IDField = "i", Foreign_IDField = "W", RealType = "F",
+            AnalogMeasurement = "A", LogicalMeasurement = "L", Bitmask = "B", YesNoDataType = "b", Disabled = "D",
+            GroupLength = "G", DataType = "T", Endianness = "E", FactorOffset = "f", StringType = "S",
+            IPAddress = "P", FunctionCodeRead = "C", FunctionCodeWrite = "c", ErrorValue = "e",
             HiLoBytesRead = "H", EnumRead = "N";
         public const string tp_indexable = Primary_IDField;
 
@@ -50,8 +50,8 @@ namespace MasterMapper
 
             // The letters of all type shortcuts: a type selector shows each kind whose letter it
             // holds.
-            allDataElementTypes = DataTypes + Primary_IDField + Foreign_IDField + RealType + AnalogMeasurement + LogicalMeasurement + Bitmask + YesNoDataType + Options + NumberScaling
-                + TimeStamp + Dependencies + Boundary + CyclicOrValueArray + ScalingDataStructure + StatisticalFunctionType + FailsafeOptions + ErrorValue + HiLoBytesRead + EnumRead;
+            allDataElementTypes = IntegerType + Primary_IDField + Foreign_IDField + RealType + AnalogMeasurement + LogicalMeasurement + Bitmask + YesNoDataType + Disabled + GroupLength
+                + DataType + Endianness + FactorOffset + StringType + IPAddress + FunctionCodeRead + FunctionCodeWrite + ErrorValue + HiLoBytesRead + EnumRead;
         }
 
         public string value { get; set; }
