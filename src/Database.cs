@@ -29,9 +29,9 @@ namespace MasterMapper
             // These hold the last values seen and carry over between records until a new tag line
             // replaces them.
             string index = "";
-            string text_dutch="";
-            string text_eng="";
-            string text_comm="";
+            string text_en_ch="";
+            string text_en_uk="";
+            string text_latin="";
 
             using StreamReader reader = new StreamReader(File.OpenRead(filename));
             while (!reader.EndOfStream)
@@ -55,21 +55,21 @@ namespace MasterMapper
                 }
                 if (line.StartsWith("<VALUE_DESCR_EN-CH>"))
                 {
-                    text_dutch = line.Substring(19); //skip '<VALUE_DESCR_EN-CH>'
-                    int len = text_dutch.Length;
-                    text_dutch = text_dutch.Remove(len - 20);
+                    text_en_ch = line.Substring(19); //skip '<VALUE_DESCR_EN-CH>'
+                    int len = text_en_ch.Length;
+                    text_en_ch = text_en_ch.Remove(len - 20);
                 }
                 if (line.StartsWith("<VALUE_DESCR_EN-UK"))
                 {
-                    text_eng = line.Substring(19); //skip '<VALUE_DESCR_EN-UK>'
-                    int len = text_eng.Length;
-                    text_eng = text_eng.Remove(len - 20);
+                    text_en_uk = line.Substring(19); //skip '<VALUE_DESCR_EN-UK>'
+                    int len = text_en_uk.Length;
+                    text_en_uk = text_en_uk.Remove(len - 20);
                 }
                 if (line.StartsWith("<VALUE_DESCR_LATIN"))
                 {
-                    text_comm = line.Substring(19); //skip '<VALUE_DESCR_LATIN>'
-                    int len = text_comm.Length;
-                    text_comm = text_comm.Remove(len - 20);
+                    text_latin = line.Substring(19); //skip '<VALUE_DESCR_LATIN>'
+                    int len = text_latin.Length;
+                    text_latin = text_latin.Remove(len - 20);
                 }
                 // This tag closes a record, so the description lines for the entry must come
                 // before it in the file.
@@ -89,9 +89,9 @@ namespace MasterMapper
                     // loading.
                     if (int.TryParse(index, out number))
                     {
-                        // Stored order is the main description, then the texts held in text_comm,
-                        // text_eng and text_dutch.
-                        dictionary.Add(index, new string[] { index_text, text_comm, text_eng, text_dutch });
+                        // Stored order is the main description, then the texts held in text_latin,
+                        // text_en_uk and text_en_ch.
+                        dictionary.Add(index, new string[] { index_text, text_latin, text_en_uk, text_en_ch });
                     }
                 }
             }
@@ -102,8 +102,7 @@ namespace MasterMapper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string[] findDescript(string index)
         {
-            // TryGetValue sets info to null on a miss, so this initial array is never returned.
-            string[] info = new string[] { "", "", "", "" };
+            string[] info;
             if (dictionary.TryGetValue(index, out info))
             {
                 return info;

@@ -88,8 +88,8 @@ namespace MasterMapper {
 
 		}
 
-		// --- Make Excel File -------------------------------------------------------------------
-		private void MakeExcel(string pPathMaster) {
+		// --- Make Map File ---------------------------------------------------------------------
+		private void MakeMapFile(string pPathMaster) {
 			// The header is rebuilt on every save. Protocol "SM" and version "1.7" are fixed, and
 			// the header's application, handoff and release fields are taken from the currently
 			// selected package.
@@ -108,14 +108,14 @@ namespace MasterMapper {
 			// "NUL". Fileparser still receives all items.
 			int count = 0;
 			foreach (dynamic lItem in listWRITE.Items) {
-				if (!lItem.Grouplength.value.StartsWith("NUL")) {
+				if (!lItem.Grouplength.value.StartsWith(Constants.false_identifier_Grouplength)) {
 					count++;
 				}
 			}
 			data_header.size_WRITE = count;
 			count = 0;
 			foreach (dynamic lItem in listREAD.Items) {
-				if (!lItem.Grouplength.value.StartsWith("NUL")) {
+				if (!lItem.Grouplength.value.StartsWith(Constants.false_identifier_Grouplength)) {
 					count++;
 				}
 			}
@@ -143,7 +143,7 @@ namespace MasterMapper {
 			Dictionary<int, double> timinglist = new Dictionary<int, double>();
 			Dictionary<int, Boolean> admislist = new Dictionary<int, bool>();
 			foreach (data_DEVICE lDev in listDEVICE.Items) {
-				timinglist[lDev.Number.value_asInt] = (double)0;
+				timinglist[lDev.Number.value_asInt] = 0;
 				admislist[lDev.Number.value_asInt] = true;
 			}
 
@@ -166,8 +166,8 @@ namespace MasterMapper {
 			// Sum up rated timings of WRITE listis.
 			foreach (data_WRITE lWri in listWRITE.Items) {
 				// Entries whose Grouplength starts with "NUL" carry no load and are skipped,
-				// matching the counts written into the header by MakeExcel.
-				if (!lWri.Grouplength.value.StartsWith("NUL")) {
+				// matching the counts written into the header by MakeMapFile.
+				if (!lWri.Grouplength.value.StartsWith(Constants.false_identifier_Grouplength)) {
 					double d;
 					d = ratelist[lWri.Ratenumber.value_asInt];
 					if (d < 0) {
@@ -185,7 +185,7 @@ namespace MasterMapper {
 
 			// Sum up rated timings of READ lists.
 			foreach (data_READ lRead in listREAD.Items) {
-				if (!lRead.Grouplength.value.StartsWith("NUL")) {
+				if (!lRead.Grouplength.value.StartsWith(Constants.false_identifier_Grouplength)) {
 					double d;
 					d = ratelist[lRead.Ratenumber.value_asInt];
 					if (d < 0) {
@@ -222,10 +222,10 @@ namespace MasterMapper {
 		/**
 		 * Select a new package resource
 		 */
-		private void menuSaveMasterMapper_Click(object sender, RoutedEventArgs e) {
+		private void menuSelectPackage_Click(object sender, RoutedEventArgs e) {
 
 			// Set path from file open dialog
-			string pPathMasterMapper = "";
+			string pPathPackage = "";
 
 			// Hackisch: Prevent first message if started with package.
 			if (firstRun) {
@@ -238,7 +238,7 @@ namespace MasterMapper {
 			}
 
 			// Check if it has been set on command line
-			if (pPathMasterMapper == "") {
+			if (pPathPackage == "") {
 
 				OpenFileDialog m_browse_dialog = new OpenFileDialog() {
 					Filter = "Package (*.zip)|*.zip",
@@ -247,18 +247,17 @@ namespace MasterMapper {
 				};
 
 				if (m_browse_dialog.ShowDialog() == true) {
-					pPathMasterMapper = m_browse_dialog.FileName;
+					pPathPackage = m_browse_dialog.FileName;
 				}
 			}
 
 			// check if browsing has been cancelled
-			if (pPathMasterMapper != "") {
+			if (pPathPackage != "") {
 
 				// Put the package into the running directory if possible (read only directory problem).
-				string S = "";
 				// The package is copied into the temp work folder. A non-empty return string is an
 				// error message and aborts the selection before any manager is initialised.
-				S = ManagerArchive.Extract(pPathMasterMapper, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MasterMapper"), true);
+				string S = ManagerArchive.Extract(pPathPackage, s_Work, true);
 				if (S != "") {
 					MessageBox.Show(S, "Warning", MessageBoxButton.OK);
 					return;
@@ -374,7 +373,7 @@ namespace MasterMapper {
 			};
 
 			if (m_save_dialog.ShowDialog() == true) {
-				MakeExcel(m_save_dialog.FileName);
+				MakeMapFile(m_save_dialog.FileName);
 			}
 		}
 
@@ -462,9 +461,9 @@ namespace MasterMapper {
 			
 			if (m_save_dialog.ShowDialog() == true) {
 
-				// Make Mapper excel file.
+				// Make the map file.
 				string path = System.IO.Path.Combine(s_Work, MapFileName);
-				MakeExcel(path);
+				MakeMapFile(path);
 
 				// Make Code for CircularBufferRead dll
 				SCPmaker.make(MapFileName, Application, m_save_dialog.FileName, m_IsSCS, s_Base);

@@ -95,7 +95,7 @@ namespace MasterMapper
         /// </summary>
         /// <param name="filename"></param>
         /// <returns></returns>
-        private static List<string> getLMListfile(string filename, Database theDatabase)
+        private static List<string> getManagerListfile(string filename, Database theDatabase)
         {
             List<string> returnlist = new List<string>();
 
@@ -242,8 +242,8 @@ namespace MasterMapper
         {
             bool returnValue = true;
             theDatabase = new Database(Path.Combine(ManagerArchive.GetUniversalFolder(), MasterMapper.Constants.Filename_Database));
-            AMtexts = getLMListfile(Path.Combine(ManagerArchive.GetUniversal_ZFolder(), MasterMapper.Constants.Filename_AMlist), theDatabase);
-            LMtexts = getLMListfile(Path.Combine(ManagerArchive.GetUniversal_ZFolder(), MasterMapper.Constants.Filename_LMlist), theDatabase);
+            AMtexts = getManagerListfile(Path.Combine(ManagerArchive.GetUniversal_ZFolder(), MasterMapper.Constants.Filename_AMlist), theDatabase);
+            LMtexts = getManagerListfile(Path.Combine(ManagerArchive.GetUniversal_ZFolder(), MasterMapper.Constants.Filename_LMlist), theDatabase);
             returnValue &= setM_NumbersAndFCs(Path.Combine(ManagerArchive.GetUniversalFolder(), MasterMapper.Constants.Filename_ManagerInfoFile));
             if (returnValue) //only proceed if there were no errors
             {

@@ -37,7 +37,7 @@ namespace MasterMapper
         //
         // Fields
         //
-        private dataElement currentElement;
+        private dataElement theGrouplength;
 
         //
         // Constructors
@@ -49,20 +49,20 @@ namespace MasterMapper
             MasterMapper.Checker.check_dummy_use();
             this.InitializeComponent();
             // bind global to local functions
-            this.theEditbuttons.callback = new Func<EditbuttonActions, int>(this.Action_FromEditbuttons);
+            this.theEditbuttons.callback = this.Action_FromEditbuttons;
             // bind data context
             this.panel.DataContext = this;
             // Holds the Grouplength value between Set and Get, because no input on this panel
             // shows or edits it.
-            this.currentElement = new dataElement("HeaderREAD", "row");
+            this.theGrouplength = new dataElement("HeaderREAD", "row");
             //
             // bind callback functions from parsers
             //
-            ParseManagers.Callback_Set_support_Errorvalue = new Func<bool, bool>(this.parser_Set_support_Errorvalue);
+            ParseManagers.Callback_Set_support_Errorvalue = this.parser_Set_support_Errorvalue;
             // These callbacks are static on ParseManagers, so a later editor instance replaces
             // them and only the last one built receives the parser's flags.
-            ParseManagers.Callback_Set_support_Bitgroup_read = new Func<bool, bool>(this.parser_Set_support_Bitgroup_read);
-            ParseManagers.Callback_Set_support_Enum_read = new Func<bool, bool>(this.parser_Set_support_Enum_read);
+            ParseManagers.Callback_Set_support_Bitgroup_read = this.parser_Set_support_Bitgroup_read;
+            ParseManagers.Callback_Set_support_Enum_read = this.parser_Set_support_Enum_read;
         }
 
         //
@@ -263,9 +263,9 @@ namespace MasterMapper
         {
             // The dynamic value must be a data_READ at run time, or this conversion throws.
             data_READ datarow = theDataset;
-            // Grouplength goes into currentElement, not an input, so Get can hand it back
+            // Grouplength goes into theGrouplength, not an input, so Get can hand it back
             // unchanged.
-            this.currentElement.value = theDataset.Grouplength.value;
+            this.theGrouplength.value = datarow.Grouplength.value;
             this.input_Ratenumber.Set(datarow.Ratenumber);
             this.input_Devicenumber.Set(datarow.Devicenumber);
             this.input_Modbusaddress.Set(datarow.Modbusaddress);
@@ -308,7 +308,7 @@ namespace MasterMapper
         {
             data_READ result = new data_READ();
             // Copies back the Grouplength kept by Set, since no input holds it.
-            result.Grouplength.value = this.currentElement.value;
+            result.Grouplength.value = this.theGrouplength.value;
             result.Ratenumber = this.input_Ratenumber.Get();
             result.Devicenumber = this.input_Devicenumber.Get();
             result.Modbusaddress = this.input_Modbusaddress.Get();

@@ -13,25 +13,25 @@ namespace MasterMapper
     public partial class UserControl_input_hilobytesread : UserControl_input_base
     {
         /// <summary>
-        /// Part1 and Part2 each show either an AM picker or an index picker, chosen by _isAM and
-        /// _isAM2.
+        /// Part1 and Part2 each show either an AM picker or an index picker, chosen by _part1IsAM
+        /// and _part2IsAM.
         /// </summary>
-        private string _aMask;
-        private string _indexMask;
-        private bool _isAM;
-        private bool _isAM2;
+        private string _part1Mask;
+        private string _part2Mask;
+        private bool _part1IsAM;
+        private bool _part2IsAM;
 
-        public string Part1_Mask { get { return _aMask; } set { _aMask = value; } }
-        public string Part2_Mask { get { return _indexMask; } set { _indexMask = value; } }
+        public string Part1_Mask { get { return _part1Mask; } set { _part1Mask = value; } }
+        public string Part2_Mask { get { return _part2Mask; } set { _part2Mask = value; } }
         public bool Part1_isAM
         {
             get
             {
-                return _isAM;
+                return _part1IsAM;
             }
             set
             {
-                _isAM = value;
+                _part1IsAM = value;
                 // Both properties are raised because the two radio buttons and visibilities bind
                 // to the same flag.
                 InvokePropertyChanged("Part1_isAM");
@@ -46,9 +46,9 @@ namespace MasterMapper
             }
             set
             {
-                // The index flag is stored only as the inverse of _isAM, so the two choices can
-                // never both be true.
-                _isAM = !value;
+                // The index flag is stored only as the inverse of _part1IsAM, so the two choices
+                // can never both be true.
+                _part1IsAM = !value;
                 InvokePropertyChanged("Part1_isAM");
                 InvokePropertyChanged("Part1_isIndex");
             }
@@ -57,11 +57,11 @@ namespace MasterMapper
         { 
             get
             { 
-                return _isAM2; 
+                return _part2IsAM; 
             } 
             set
             {
-                _isAM2 = value;
+                _part2IsAM = value;
                 InvokePropertyChanged("Part2_isAM");
                 InvokePropertyChanged("Part2_isIndex");
             }
@@ -70,11 +70,11 @@ namespace MasterMapper
         { 
             get
             { 
-                return !_isAM2; 
+                return !_part2IsAM; 
             } 
             set
             {
-                _isAM2 = !value;
+                _part2IsAM = !value;
                 InvokePropertyChanged("Part2_isAM");
                 InvokePropertyChanged("Part2_isIndex");
             }
@@ -82,11 +82,11 @@ namespace MasterMapper
 
         public UserControl_input_hilobytesread()
         {
-            _aMask = "A";
-            _indexMask = "I";
+            _part1Mask = "A";
+            _part2Mask = "I";
             // Both parts start on the AM choice.
-            _isAM = true;
-            _isAM2 = true;
+            _part1IsAM = true;
+            _part2IsAM = true;
 
             InitializeComponent();
 
@@ -163,14 +163,14 @@ namespace MasterMapper
             }
             set
             {
-                List<string> hi;
-                List<string> lo;
-                // Only the lo list is used, and it must hold at least two entries or indexing
+                List<string> masks;
+                List<string> targets;
+                // Only the targets list is used, and it must hold at least two entries or indexing
                 // throws.
-                dataElement.type_H_extract(value, out hi, out lo);
+                dataElement.type_H_extract(value, out masks, out targets);
 
-                _helper_setvalue(0, lo[0]);
-                _helper_setvalue(1, lo[1]);
+                _helper_setvalue(0, targets[0]);
+                _helper_setvalue(1, targets[1]);
             }
         }
     }
