@@ -40,7 +40,7 @@ namespace MasterMapper
                     Directory.Delete(TargetFolder, true);
                 }
                 ZipFile.ExtractToDirectory(zipFileName, TargetFolder);
-                var infoFile = Path.Combine(TargetFolder, "managers_info.txt");
+                var infoFile = Path.Combine(TargetFolder, Constants.Filename_ManagerInfoFile);
                 if (!File.Exists(infoFile))
                 {
                     return "No manager_Info file found\n\nZIP-file seems to be invalid!";

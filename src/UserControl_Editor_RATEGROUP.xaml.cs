@@ -25,7 +25,7 @@ namespace MasterMapper
             // Clearing first keeps repeated calls from adding the managers twice.
             input_Rate.input_A.theCombo.Items.Clear();
             foreach(string manager in ManagerValuesEnum.AMenum())
-                input_Rate.input_A.theCombo.Items.Add((object)manager);
+                input_Rate.input_A.theCombo.Items.Add(manager);
 
             // Index 0 is taken as the empty entry; this throws nothing on an empty list but
             // selects nothing.

@@ -21,7 +21,7 @@ namespace MasterMapper
             panel.DataContext = this;
             
             // Group length is not shown in any control; it is held here so Set and Get carry it
-            // through unchanged, starting at "10" until Set overwrites it.
+            // through unchanged, starting as a placeholder until Set overwrites it.
             theGrouplength = new dataElement("Grouplength", "10");
         }
 
@@ -98,16 +98,15 @@ namespace MasterMapper
 
 
         /// <summary>
-        /// The argument is cast through dynamic, so anything other than a data_WRITE fails at
-        /// runtime with a binder exception rather than at compile time.
+        /// The cast throws InvalidCastException if the argument is not a data_WRITE.
         /// </summary>
         public override void Set(object theDataset)
         {
             // Convert argument to actual dataset (==what we asked for)
-            data_WRITE theData = (dynamic)theDataset;
+            data_WRITE theData = (data_WRITE)theDataset;
 
             // Set global variables
-            theGrouplength.value = ((dynamic)theDataset).Grouplength.value;
+            theGrouplength.value = theData.Grouplength.value;
 
             // Set controls
             input_Ratenumber.Set(theData.Ratenumber);

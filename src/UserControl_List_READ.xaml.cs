@@ -32,7 +32,7 @@ namespace MasterMapper
             //
             // bind local to global functions
             //
-            this.theNavigator.callback = new Func<NavigatorActions, int>(this.Action_FromNavigator);
+            this.theNavigator.callback = this.Action_FromNavigator;
             // create List of Items
             this.Items = new List<Object>();
         }

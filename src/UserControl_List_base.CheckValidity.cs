@@ -153,8 +153,8 @@ namespace MasterMapper
                                     else
                                     {
                                         // The last range stored for this id is changed in place.
-                                        // Each split widens it, so line 159 measures the span of
-                                        // the whole group so far, not of one split. Example: the
+                                        // Each split widens it, so the check below measures the
+                                        // span of the whole group so far, not of one split. Example: the
                                         // group holds [10,50] and split [40,140] arrives. It
                                         // overlaps, and the stored range becomes [10,140]. Its
                                         // span of 130 is over 119, so the split is flagged too.

@@ -51,11 +51,11 @@ namespace MasterMapper
             {
                 // The output starts with "F". A "+" factor sign is left out, but the offset sign
                 // is always written after "O": factor 2 with offset -5 gives "F2O-5".
-                string s = $"F";
-                if (Factor_sign == "-") s += $"{Factor_sign}"; 
-                s += $"{Factor}";
+                string s = "F";
+                if (Factor_sign == "-") s += Factor_sign;
+                s += Factor;
                 s += $"O{Offset_sign}";
-                s += $"{Offset}";
+                s += Offset;
                 return s;
             }
         }

@@ -41,11 +41,11 @@ namespace MasterMapper
             }
             get
             {
-                string s = $"";
+                string s = "";
                 // A "+" sign is left out of the stored string, so sign "+" with number "3.5"
                 // yields "3.5".
                 if (Inputfield_sign == "-" ) s += Inputfield_sign;
-                s += $"{Inputfield}";
+                s += Inputfield;
                 return s;
             }
         }

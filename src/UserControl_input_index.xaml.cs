@@ -42,8 +42,7 @@ namespace MasterMapper {
             get {
                 // The stored index has no leading dot; the dot is added here before validating,
                 // e.g. "12" becomes ".12".
-                string ind = ".";
-                ind = ind + index;
+                string ind = "." + index;
 
                 if (dataElement.is_valid(dataElement.tp_indexable, ind)) {
                     return ind;

@@ -144,8 +144,8 @@ namespace MasterMapper {
             string[] elements = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
             // In test mode the function-code column is absent, so one fewer token is required and
-            // every later index shifts down by one; the same offset is applied at 206, 214 and
-            // 250.
+            // every later index shifts down by one; the same offset is applied to the factor/offset
+            // and target columns and to the comment's token count.
             if (elements != null && elements.Count() >= 10 - test && elements[0] == Constants.identifier_READ) {
                 /* 1.Parameter */
                 if (dataElement.is_valid(Constants.type_number, elements[1])) {
