@@ -128,7 +128,7 @@ namespace MasterMapper {
 			List<string> result = new List<string>();
 
 			// Marker for rates that cannot be turned into seconds. It is negative so that WRITE
-			// and READ entries using such a group can be detected with d < 0.
+			// and READ entries using such a group can be detected with period < 0.
 			double cannotInterpreted = -999;
 			// Write periods below this are raised to it before the load is summed, so a group with
 			// rate 0 or a negative (uninterpretable) rate still counts as a 0.025 s period. One
@@ -168,36 +168,34 @@ namespace MasterMapper {
 				// Entries whose Grouplength starts with "NUL" carry no load and are skipped,
 				// matching the counts written into the header by MakeMapFile.
 				if (!lWri.Grouplength.value.StartsWith(Constants.false_identifier_Grouplength)) {
-					double d;
-					d = ratelist[lWri.Ratenumber.value_asInt];
-					if (d < 0) {
+					double period = ratelist[lWri.Ratenumber.value_asInt];
+					if (period < 0) {
 						// The device is flagged. Its load line then omits the warning text even
 						// when the sum exceeds the limit.
 						admislist[lWri.Devicenumber.value_asInt] = false;    // cannot calculate timing
 					}
-					if (d < idealPeriod) {
-						d = idealPeriod;
+					if (period < idealPeriod) {
+						period = idealPeriod;
 					}
-					double f = 1 / d / 25;
-					timinglist[lWri.Devicenumber.value_asInt] += f;
+					double load = 1 / period / 25;
+					timinglist[lWri.Devicenumber.value_asInt] += load;
 				}
 			}
 
 			// Sum up rated timings of READ lists.
 			foreach (data_READ lRead in listREAD.Items) {
 				if (!lRead.Grouplength.value.StartsWith(Constants.false_identifier_Grouplength)) {
-					double d;
-					d = ratelist[lRead.Ratenumber.value_asInt];
-					if (d < 0) {
+					double period = ratelist[lRead.Ratenumber.value_asInt];
+					if (period < 0) {
 						admislist[lRead.Devicenumber.value_asInt] = false;    // cannot calculate timing
 					}
 					// Zero and the negative (uninterpretable) marker are replaced. A 0.01 s period
 					// adds 1/0.01/25 = 4, which is 400 %.
-					if (d <= 0) {
-						d = 0.01;  // Idealization because ECO does not insert fast enough.
+					if (period <= 0) {
+						period = 0.01;  // Idealization because ECO does not insert fast enough.
 					}
-					double f = 1 / d / 25;
-					timinglist[lRead.Devicenumber.value_asInt] += f;
+					double load = 1 / period / 25;
+					timinglist[lRead.Devicenumber.value_asInt] += load;
 				}
 			}
 

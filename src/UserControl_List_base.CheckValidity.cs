@@ -50,7 +50,7 @@ namespace MasterMapper
                 {
                     string state = "[Items]:";
                     int expected_count = 0;
-                    int c = 0;
+                    int split_count = 0;
                     int group_id = 0;
                     int group_source_k = 0;
 
@@ -64,7 +64,7 @@ namespace MasterMapper
                         int source_k = item.source_k.Value;
                         int concentration = item.concentration.Value;
                         int[] mink_maxk = _minmax( item );
-                        string b = item.bond_length.Text;
+                        string bond_text = item.bond_length.Text;
 
                         // "[Items]:" means outside a group and "[Item]:" means inside one that a
                         // count row started. A "[/Items]" row or a following count row leaves the
@@ -73,12 +73,12 @@ namespace MasterMapper
                         {
                             case "[Items]:":
                                 // A numbered split row is only allowed inside a group.
-                                if ( b.StartsWith( "#" ) )
+                                if ( bond_text.StartsWith( "#" ) )
                                 {
                                     item.IsOK = false;
                                     returnStrings.Add( "-> k2_splits out of sequence for id " + id.ToString() );
                                 }
-                                else if ( b == "[/Items]" )
+                                else if ( bond_text == "[/Items]" )
                                 {
                                     bool skip_range = false;
                                     // A data_READ item with an empty mode adds no range, so it
@@ -103,12 +103,12 @@ namespace MasterMapper
                                 else
                                 {
                                     // begins a new group of splits
-                                    if ( !int.TryParse( b , out expected_count ) )
+                                    if ( !int.TryParse( bond_text , out expected_count ) )
                                     {
                                         item.IsOK = false;
                                         returnStrings.Add( "-> bond_length not a count for id " + id.ToString() );
                                     }
-                                    c = 0;
+                                    split_count = 0;
                                     group_id = id;
                                     group_source_k = source_k;
                                     AddToGroup( dict_k2 , mink_maxk , id );
@@ -125,13 +125,13 @@ namespace MasterMapper
                                 break;
 
                             case "[Item]:":
-                                if ( b.StartsWith( "#" ) )
+                                if ( bond_text.StartsWith( "#" ) )
                                 {
-                                    c ++;
-                                    // Splits must be numbered #1, #2, ... in order. c counts every
-                                    // split row, so one misnumbered row shifts the numbering
-                                    // expected for every row after it.
-                                    if ( b != ( "#" + c.ToString() ) )
+                                    split_count ++;
+                                    // Splits must be numbered #1, #2, ... in order. split_count
+                                    // counts every split row, so one misnumbered row shifts the
+                                    // numbering expected for every row after it.
+                                    if ( bond_text != ( "#" + split_count.ToString() ) )
                                     {
                                         item.IsOK = false;
                                         returnStrings.Add( "-> k2_splits out of sequence for id " + id.ToString() );
@@ -199,12 +199,12 @@ namespace MasterMapper
                                 {
                                     // A group with another number of splits than its count is
                                     // reported, and the row still closes it or starts the next.
-                                    if ( c != expected_count - 1 )
+                                    if ( split_count != expected_count - 1 )
                                     {
                                         item.IsOK = false;
                                         returnStrings.Add( "-> k2_splits count mismatch for id " + id.ToString() );
                                     }
-                                    if ( b == "[/Items]" )			// ends the group
+                                    if ( bond_text == "[/Items]" )			// ends the group
                                     {
                                         // The closing row's range is stored as a separate entry.
                                         // It is checked only by the pairwise pass at the end.
@@ -215,12 +215,12 @@ namespace MasterMapper
                                     {
                                         // A count row that follows a group starts the next group
                                         // directly, with no closing row in between.
-                                        if ( !int.TryParse( b , out expected_count ) )
+                                        if ( !int.TryParse( bond_text , out expected_count ) )
                                         {
                                             item.IsOK = false;
                                             returnStrings.Add( "-> bond_length not a count for id " + id.ToString() );
                                         }
-                                        c = 0;
+                                        split_count = 0;
                                         group_id = id;
                                         group_source_k = source_k;
                                         AddToGroup( dict_k2 , mink_maxk , id );

@@ -34,16 +34,16 @@ namespace MasterMapper
                     // Key is _datatype, separator, _group, each formatted with _cst._format;
                     // groups are ordered by plain string sort of this key, so the format decides
                     // whether numbers order as strings or as values.
-                    string a = current._datatype.Value.ToString(_cst._format) + _cst._separator + current._group.Value.ToString(_cst._format);
-                    if (!dic_type.ContainsKey(a))
+                    string groupKey = current._datatype.Value.ToString(_cst._format) + _cst._separator + current._group.Value.ToString(_cst._format);
+                    if (!dic_type.ContainsKey(groupKey))
                     {
-                        List<object> b = new List<object>();
-                        b.Add(Items[i]);
-                        dic_type[a] = b;
+                        List<object> group = new List<object>();
+                        group.Add(Items[i]);
+                        dic_type[groupKey] = group;
                     }
                     else
                     {
-                        dic_type[a].Add(Items[i]);
+                        dic_type[groupKey].Add(Items[i]);
                     }
                 }
                 foreach (var Item in dic_type)

@@ -13,22 +13,22 @@ namespace MasterMapper
 		}
 
 
-		string nr;
+		string entry;
 		public string Entry
 		{
 			get
 			{
-				if ( nr == null )
+				if ( entry == null )
 					return "";
 				else
-					return nr;
+					return entry;
 			}
 
 			set
 			{
-				if ( this.nr != value )
+				if ( this.entry != value )
 				{
-					this.nr = value;
+					this.entry = value;
 					InvokePropertyChanged ( "Entry" );
 				}
 			}
@@ -41,8 +41,8 @@ namespace MasterMapper
 				// Example: Entry "12345" gives "001234500", cut to "0012345"; Entry "123" gives
 				// "0012300"; an empty Entry gives "0000".
 				string padded = "00" + this.Entry + "00";
-				string v1 = padded.Length < 7 ? padded : padded.Substring ( 0,7 );
-				return dataElement.is_valid ( dataElement.AnalogMeasurement,v1 ) == false ? "" : v1;
+				string code = padded.Length < 7 ? padded : padded.Substring ( 0,7 );
+				return dataElement.is_valid ( dataElement.AnalogMeasurement,code ) == false ? "" : code;
 			}
 
 			set

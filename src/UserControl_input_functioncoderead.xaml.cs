@@ -12,7 +12,7 @@ namespace MasterMapper
     {
 
         private string _lastValue;
-        private bool isMouseLeft = false;
+        private bool is06 = false;
 
         public override string Value_string
         {
@@ -47,8 +47,8 @@ namespace MasterMapper
         {
             // Each click swaps between "03" and "06"; the flag is separate from the value, so a
             // value set from outside does not move it.
-            isMouseLeft = !isMouseLeft;
-            Value_string = isMouseLeft ? "06" : "03";
+            is06 = !is06;
+            Value_string = is06 ? "06" : "03";
         }
     }
 }
