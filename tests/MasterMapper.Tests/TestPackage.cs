@@ -48,7 +48,7 @@ namespace MasterMapper.Tests
             return zip;
         }
 
-        /// <summary>Selects the package as MainWindow.menuSaveMasterMapper_Click does.</summary>
+        /// <summary>Selects the package as MainWindow.menuSelectPackage_Click does.</summary>
         public static void Select(bool reducePorts = false)
         {
             Assert.Equal("", ManagerArchive.Extract(Zip(), Work, true));
